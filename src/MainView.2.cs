@@ -11,7 +11,6 @@ using DevExpress.XtraBars;
 using System.Security.Cryptography;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraReports.UI;
-using DevExpress.Data;
 using Newtonsoft.Json;
 using static DownloadCALVENIXInvoices.Controller.ControllerInvoice;
 

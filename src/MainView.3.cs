@@ -1,6 +1,3 @@
-using DevExpress.Data;
-using DevExpress.Mvvm.Native;
-using DevExpress.Utils.Extensions;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraPrinting;
@@ -8,9 +5,7 @@ using DevExpress.XtraPrinting.Drawing;
 using DevExpress.XtraReports.UI;
 using DownloadCALVENIXInvoices.Controller;
 using DownloadCALVENIXInvoices.Entity;
-using DownloadCALVENIXInvoices.Model;
 using DownloadCALVENIXInvoices.Properties;
-using DownloadCALVENIXInvoices.View;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Concurrent;

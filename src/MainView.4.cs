@@ -8,7 +8,6 @@ using System.IO.Compression;
 using DownloadCALVENIXInvoices.Entity;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
-using EntityFramework.Extensions;
 using System.Linq;
 using System.Drawing.Printing;
 using System.Drawing;

@@ -8,15 +8,11 @@ using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using DevExpress.XtraReports.UI;
 using DevExpress.XtraPrinting;
-using DownloadCALVENIXInvoices.View;
 using DownloadCALVENIXInvoices.Invoicecode;
 using DownloadCALVENIXInvoices.Entity;
-using DownloadCALVENIXInvoices.Int.ModelInvoice;
 using DownloadCALVENIXInvoices.Controller;
 using Newtonsoft.Json;
 using DevExpress.Mvvm;
-using DownloadCALVENIXInvoices.Print;
-using DevExpress.Printing.Core;
 using DevExpress.LookAndFeel;
 
 namespace DownloadCALVENIXInvoices

@@ -4,7 +4,6 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraSplashScreen;
-using DevExpress.XtraGrid;
 using DevExpress.XtraReports.UI;
 using Newtonsoft.Json;
 using System.Globalization;
@@ -462,11 +461,10 @@ namespace DownloadCALVENIXInvoices
                         {
                             if (radioGroup_SelectNumberOrDate.SelectedIndex == 0)
                             {
-                                // _invoiceTemplate is not assigned in this branch. The queries
-                                // receive whatever value the field already holds.
                                 _fromNumber = int.Parse(spinEdit_FromNumber.Text);
                                 _toNumber = int.Parse(spinEdit_ToNumber.Text);
                                 _invoiceSeri = _textBoxServiceSeriText;
+                                _invoiceTemplate = _comboxServiceTemplateText;
                                 _sellerTaxCode = textEdit_MST.Text;
                                 if (checkEdit_HDHoanTat.Checked)
                                 {
@@ -491,6 +489,7 @@ namespace DownloadCALVENIXInvoices
                                     // the same as in the other branches.
                                     DateTime toDateClear = dateEdit_ToDate.DateTime.Date.AddHours(23).AddMinutes(59).AddSeconds(59);
                                     _invoiceSeri = _textBoxServiceSeriText;
+                                    _invoiceTemplate = _comboxServiceTemplateText;
                                     _sellerTaxCode = textEdit_MST.Text;
                                     if (checkEdit_HDHoanTat.Checked)
                                     {
@@ -715,6 +714,7 @@ namespace DownloadCALVENIXInvoices
                                 _fromNumber = int.Parse(spinEdit_FromNumber.Text);
                                 _toNumber = int.Parse(spinEdit_ToNumber.Text);
                                 _invoiceSeri = _textBoxServiceSeriText;
+                                _invoiceTemplate = _comboxServiceTemplateText;
                                 _sellerTaxCode = textEdit_MST.Text;
                                 if (checkEdit_HDHoanTat.Checked)
                                 {
@@ -739,6 +739,7 @@ namespace DownloadCALVENIXInvoices
                                     // the other date branches.
                                     DateTime toDateClear = dateEdit_ToDate.DateTime.Date.AddHours(23).AddMinutes(59).AddSeconds(59);
                                     _invoiceSeri = _textBoxServiceSeriText;
+                                    _invoiceTemplate = _comboxServiceTemplateText;
                                     _sellerTaxCode = textEdit_MST.Text;
                                     if (checkEdit_HDHoanTat.Checked)
                                     {

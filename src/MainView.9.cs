@@ -1,6 +1,4 @@
-using DevExpress.Mvvm.Native;
 using DevExpress.XtraEditors;
-using DownloadCALVENIXInvoices.Entity;
 using System;
 using System.Windows.Forms;
 

@@ -4,8 +4,6 @@ using System.Configuration;
 using System.Drawing.Printing;
 using System.Threading;
 using System.Windows.Forms;
-using DevExpress.Printing;
-using DevExpress.XtraPrinting.Control;
 using DevExpress.XtraReports.UI;
 using DownloadCALVENIXInvoices.Controller;
 using DownloadCALVENIXInvoices.Entity;
