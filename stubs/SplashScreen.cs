@@ -1,9 +1,11 @@
 // Stand-in for DevExpress.XtraSplashScreen (not served). A SplashScreenManager made with a parent
-// form shows the splash form at once, non-modally on the same UI thread, and closes it
-// ClosingDelay ms after the parent's Shown event, or when the parent is disposed (so a parent
-// that is never shown leaves no splash behind once disposed). Fade in/out is not reproduced.
+// form shows the splash form at once on a thread of its own, so it paints while the parent is
+// being built, and closes it ClosingDelay ms after the parent's Shown event, or when the parent is
+// disposed (so a parent that is never shown leaves no splash behind once disposed). Fade in/out
+// is not reproduced.
 using System;
 using System.ComponentModel;
+using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 
@@ -31,9 +33,18 @@ namespace DevExpress.XtraSplashScreen
         public SplashScreenManager(Form parentForm, Type splashFormType, bool useFadeIn, bool useFadeOut)
         {
             parent = parentForm;
-            splash = (Form)Activator.CreateInstance(splashFormType);
-            splash.Show();
-            splash.Refresh();
+            var shown = new ManualResetEvent(false);
+            var thread = new Thread(() =>
+            {
+                var form = (Form)Activator.CreateInstance(splashFormType);
+                form.Shown += (s, e) => shown.Set();
+                splash = form;
+                Application.Run(form);
+                shown.Set();
+            }) { IsBackground = true };
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+            shown.WaitOne(5000);
             parent.Shown += OnParentShown;
             parent.Disposed += (s, e) => CloseSplash();
         }
@@ -44,7 +55,7 @@ namespace DevExpress.XtraSplashScreen
         private void OnParentShown(object sender, EventArgs e)
         {
             if (ClosingDelay <= 0) { CloseSplash(); return; }
-            var timer = new Timer { Interval = ClosingDelay };
+            var timer = new System.Windows.Forms.Timer { Interval = ClosingDelay };
             timer.Tick += (s, a) => { timer.Dispose(); CloseSplash(); if (!parent.IsDisposed) parent.Activate(); };
             timer.Start();
         }
@@ -53,7 +64,7 @@ namespace DevExpress.XtraSplashScreen
         {
             var form = splash;
             splash = null;
-            if (form != null && !form.IsDisposed) { form.Close(); form.Dispose(); }
+            if (form != null && form.IsHandleCreated && !form.IsDisposed) form.BeginInvoke((Action)form.Close);
         }
 
         protected override void Dispose(bool disposing)
