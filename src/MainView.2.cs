@@ -502,7 +502,7 @@ namespace DownloadCALVENIXInvoices
                                 ";Mẫu số : " + _invoiceInfo.templateCode +
                                 ";Ký hiệu : " + _invoiceInfo.invoiceSeries +
                                 ";Số : " + _invoiceGTGTOne.InvoiceNumber.Value.ToString("D7") +
-                                ";Tổng tiền TT : " + string.Format(cul, InvoiceUtils.generatedecimailFotmat(Convert.ToInt32(_oUsersCRMOption.DecimalTaxGTGT)), _invoiceInfo.totalPay) +
+                                ";Tổng tiền TT : " + string.Format(cul, InvoiceUtils.generatedecimailFotmat(Convert.ToInt32(_oUsersCRMOption.DecmalTotalPay)), _invoiceInfo.totalPay) +
                                 ";Số tiền thuế : " + string.Format(cul, InvoiceUtils.generatedecimailFotmat(Convert.ToInt32(_oUsersCRMOption.DecimalTaxGTGT)), _invoiceInfo.totalAmountVAT) +
                                 ";Ngày : " + _invoiceGTGTOne.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy") +
                                 "|Mã tra cứu : " + _invoiceGTGTOne.InvoiceGTGTOneId.ToString("N").ToUpper();

@@ -1153,55 +1153,52 @@ namespace DownloadCALVENIXInvoices
                     XRLabel _labelConvert = (XRLabel)report.FindControl("xrlNguoiChuyenDoi", true);
                     if (_labelConvert != null)
                     {
-                        // The plain-PDF checkbox hides the converter's signature labels and the
-                        // convert-PDF checkbox shows them. If both are checked, the later check
-                        // wins and the labels show. If neither is checked, the template defaults
-                        // stay.
-                        if (checkEdit_DownloadPdf.Checked)
+                        // The plain PDF hides the converter's signature labels and the converted
+                        // PDF shows them, as the worker's _checkPDF and _checkPDFConvert say.
+                        if (_checkPDF == true)
                             _labelConvert.Visible = false;
-                        if (checkEdit_DownloadPdfConvert.Checked)
+                        if (_checkPDFConvert == true)
                             _labelConvert.Visible = true;
                     }
                     XRLabel _labelKyGhiRoHo = (XRLabel)report.FindControl("xrlConvert", true);
                     if (_labelKyGhiRoHo != null)
                     {
-                        if (checkEdit_DownloadPdf.Checked)
+                        if (_checkPDF == true)
                             _labelKyGhiRoHo.Visible = false;
-                        if (checkEdit_DownloadPdfConvert.Checked)
+                        if (_checkPDFConvert == true)
                             _labelKyGhiRoHo.Visible = true;
                     }
                     XRLabel _labelKyGhiRoHoTen = (XRLabel)report.FindControl("xrlKyGhiRoHoTen", true);
                     if (_labelKyGhiRoHoTen != null)
                     {
-                        if (checkEdit_DownloadPdf.Checked)
+                        if (_checkPDF == true)
                             _labelKyGhiRoHoTen.Visible = false;
-                        if (checkEdit_DownloadPdfConvert.Checked)
+                        if (_checkPDFConvert == true)
                             _labelKyGhiRoHoTen.Visible = true;
                     }
                     XRLabel _labelSiginFullName = (XRLabel)report.FindControl("xrlSiginFullName", true);
                     if (_labelSiginFullName != null)
                     {
-                        if (checkEdit_DownloadPdf.Checked)
+                        if (_checkPDF == true)
                             _labelSiginFullName.Visible = false;
-                        if (checkEdit_DownloadPdfConvert.Checked)
+                        if (_checkPDFConvert == true)
                             _labelSiginFullName.Visible = true;
                     }
                     XRLabel _labelbHChuyendoi = (XRLabel)report.FindControl("xrlbHChuyendoi", true);
                     if (_labelbHChuyendoi != null)
                     {
-                        // The heading names the copy type. If both boxes are checked, the
-                        // converted-copy heading wins because it is assigned last.
-                        if (checkEdit_DownloadPdf.Checked)
+                        // The heading names the copy type.
+                        if (_checkPDF == true)
                             _labelbHChuyendoi.Text = "(BẢN THỂ HIỆN HÓA ĐƠN ĐIỆN TỬ)";
-                        if (checkEdit_DownloadPdfConvert.Checked)
+                        if (_checkPDFConvert == true)
                             _labelbHChuyendoi.Text = "(HÓA ĐƠN CHUYỂN ĐỔI TỪ HÓA ĐƠN ĐIỆN TỬ)";
                     }
                     XRLabel _labelChuyenDoiDate = (XRLabel)report.FindControl("xrlbChuyenDoiDate", true);
                     if (_labelChuyenDoiDate != null)
                     {
-                        if (checkEdit_DownloadPdf.Checked)
+                        if (_checkPDF == true)
                             _labelChuyenDoiDate.Visible = false;
-                        if (checkEdit_DownloadPdfConvert.Checked)
+                        if (_checkPDFConvert == true)
                         {
                             _labelChuyenDoiDate.Visible = true;
                             // The conversion date falls back to today when the invoice has no

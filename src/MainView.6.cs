@@ -806,7 +806,7 @@ namespace DownloadCALVENIXInvoices
 					else
 					{
 						this.report.DataSource = invoiceItemInfo;
-						this.CountItem = adjustItems.Count;
+						this.CountItem = invoiceItemInfo.Count;
 					}
 					this.report.HorizontalContentSplitting = DevExpress.XtraPrinting.HorizontalContentSplitting.Smart;
 					// These cells are cast and used with no null check. Every template must

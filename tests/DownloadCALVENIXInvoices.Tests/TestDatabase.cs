@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data.SQLite;
 using System.IO;
 using System.Linq;
@@ -34,16 +35,17 @@ namespace DownloadCALVENIXInvoices.Tests
         }
 
         /// <summary>Inserts the properties of row as the columns of one row.</summary>
-        public void Insert(string database, string table, object row)
+        public void Insert(string database, string table, object row) => Insert(database, table, row.GetType().GetProperties().ToDictionary(p => p.Name, p => p.GetValue(row)));
+
+        public void Insert(string database, string table, IDictionary<string, object> row)
         {
-            var properties = row.GetType().GetProperties();
             using (var connection = Open(database))
-            using (var command = new SQLiteCommand($"INSERT INTO \"{table}\" ({string.Join(",", properties.Select(p => "\"" + p.Name + "\""))}) VALUES ({string.Join(",", properties.Select(p => "@" + p.Name))})", connection))
+            using (var command = new SQLiteCommand($"INSERT INTO \"{table}\" ({string.Join(",", row.Keys.Select(k => "\"" + k + "\""))}) VALUES ({string.Join(",", row.Keys.Select(k => "@" + k))})", connection))
             {
-                foreach (var p in properties)
+                foreach (var column in row)
                 {
-                    object value = p.GetValue(row);
-                    command.Parameters.AddWithValue("@" + p.Name, value is Guid g ? g.ToString() : value is DateTime d ? d.ToString("yyyy-MM-dd HH:mm:ss") : value ?? DBNull.Value);
+                    object value = column.Value;
+                    command.Parameters.AddWithValue("@" + column.Key, value is Guid g ? g.ToString() : value is DateTime d ? d.ToString("yyyy-MM-dd HH:mm:ss") : value ?? DBNull.Value);
                 }
                 command.ExecuteNonQuery();
             }
