@@ -65,18 +65,27 @@ namespace DownloadCALVENIXInvoices.Tests
             templates.SelectedIndex = templates.FindStringExact(code);
         }
 
-        /// <summary>Downloads numbers from..to into folder with the file types ticked; returns the last message.</summary>
+        /// <summary>Downloads numbers from..to into folder with the file types ticked; returns the message shown.</summary>
         public static string Download(Window window, string folder, int from, int to, bool pdf = true, bool converted = false, bool xml = false)
         {
             window.Get<ButtonEdit>("buttonEdit_Path").Text = folder;
+            window.Get<CheckEdit>("checkEdit_DownloadXML").Checked = xml;
+            return Run(window, "simpleButton_DownloadInvoice", "backgroundWorker_Download", from, to, pdf, converted);
+        }
+
+        /// <summary>Prints numbers from..to, the original and/or the converted copy; returns the message shown.</summary>
+        public static string Print(Window window, int from, int to, bool original = true, bool converted = true) =>
+            Run(window, "simpleButton_PrintInvoice", "backgroundWorker_Print", from, to, original, converted);
+
+        private static string Run(Window window, string button, string worker, int from, int to, bool pdf, bool converted)
+        {
             window.Get<SpinEdit>("spinEdit_FromNumber").Value = from;
             window.Get<SpinEdit>("spinEdit_ToNumber").Value = to;
             window.Get<CheckEdit>("checkEdit_DownloadPdf").Checked = pdf;
             window.Get<CheckEdit>("checkEdit_DownloadPdfConvert").Checked = converted;
-            window.Get<CheckEdit>("checkEdit_DownloadXML").Checked = xml;
             int shown = window.Messages.Count;
-            window.Click("simpleButton_DownloadInvoice");
-            window.WaitFor("backgroundWorker_Download");
+            window.Click(button);
+            window.WaitFor(worker);
             return window.Messages.Count > shown ? window.Messages[window.Messages.Count - 1] : null;
         }
 

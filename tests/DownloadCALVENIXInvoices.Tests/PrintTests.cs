@@ -2,7 +2,6 @@ using System;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using DevExpress.XtraEditors;
 using Xunit;
 
 namespace DownloadCALVENIXInvoices.Tests
@@ -10,18 +9,6 @@ namespace DownloadCALVENIXInvoices.Tests
     public class PrintTests
     {
         private static readonly string Printer = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "printed");
-
-        private static string Print(Window window, int from, int to, bool original = true, bool converted = true)
-        {
-            window.Get<SpinEdit>("spinEdit_FromNumber").Value = from;
-            window.Get<SpinEdit>("spinEdit_ToNumber").Value = to;
-            window.Get<CheckEdit>("checkEdit_DownloadPdf").Checked = original;
-            window.Get<CheckEdit>("checkEdit_DownloadPdfConvert").Checked = converted;
-            int shown = window.Messages.Count;
-            window.Click("simpleButton_PrintInvoice");
-            window.WaitFor("backgroundWorker_Print");
-            return window.Messages.Count > shown ? window.Messages.Last() : null;
-        }
 
         private static Guid TwoInvoices(TestDatabase db)
         {
@@ -41,7 +28,7 @@ namespace DownloadCALVENIXInvoices.Tests
                 TwoInvoices(db);
                 InvoiceData.SignInAndPick(window, db);
 
-                Assert.Equal("Đã chuyển dữ liệu hóa đơn hoàn tất vào máy in", Print(window, 1, 2));
+                Assert.Equal("Đã chuyển dữ liệu hóa đơn hoàn tất vào máy in", InvoiceData.Print(window, 1, 2));
 
                 var jobs = Directory.GetFiles(Printer).OrderBy(f => f).ToArray();
                 Assert.Equal(4, jobs.Length);
@@ -65,16 +52,16 @@ namespace DownloadCALVENIXInvoices.Tests
                 TwoInvoices(db);
                 InvoiceData.SignInAndPick(window, db);
 
-                Assert.Equal("Giá trị Từ số phải nhỏ hoặc bằng giá trị Đến số", Print(window, 2, 1));
-                Assert.Equal("Vui lòng chọn loại file cần in", Print(window, 1, 2, original: false, converted: false));
-                Assert.Equal("Không tìm thấy HĐ nào cần in", Print(window, 5, 9));
+                Assert.Equal("Giá trị Từ số phải nhỏ hoặc bằng giá trị Đến số", InvoiceData.Print(window, 2, 1));
+                Assert.Equal("Vui lòng chọn loại file cần in", InvoiceData.Print(window, 1, 2, original: false, converted: false));
+                Assert.Equal("Không tìm thấy HĐ nào cần in", InvoiceData.Print(window, 5, 9));
                 Assert.False(Directory.Exists(Printer));
 
                 window.Get<BackgroundWorker>("backgroundWorker_Print").ProgressChanged += (s, e) =>
                 {
                     if (e.UserState.ToString().StartsWith("Đang chuyển dữ liệu")) window.Click("simpleButton_CancelAction");
                 };
-                Assert.Equal("Đã hủy in hóa đơn", Print(window, 1, 2, converted: false));
+                Assert.Equal("Đã hủy in hóa đơn", InvoiceData.Print(window, 1, 2, converted: false));
                 Assert.Single(Directory.GetFiles(Printer));
             }
         }
