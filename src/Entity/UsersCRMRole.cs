@@ -1,8 +1,9 @@
 namespace DownloadCALVENIXInvoices.Entity
 {
+    /// <summary>
+    /// A role of the CRM users; Application holds a collection of them and nothing reads their members.
+    /// </summary>
     public class UsersCRMRole
     {
-        public System.Guid RoleId { get; set; }
-        public string RoleName { get; set; }
     }
 }

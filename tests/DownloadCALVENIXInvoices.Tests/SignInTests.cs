@@ -1,3 +1,4 @@
+using System;
 using DownloadCALVENIXInvoices.Invoicecode;
 using Xunit;
 
@@ -33,6 +34,11 @@ namespace DownloadCALVENIXInvoices.Tests
                 Assert.Equal(true, db.Scalar("Invoices.db", "SELECT IsLockedOut FROM UsersCRMCustomers"));
                 SecurityMembership.ValidateUser(db.ServerId, "0101234567", "secret", out status);
                 Assert.Equal("user_is_lock", status);
+
+                // A stored password that is not a hash of the stored format never matches.
+                db.Insert("Invoices.db", "UsersCRMCustomers", new { UserId = Guid.NewGuid(), UserName = "0202", Password = "secret", Active = true, IsLockedOut = false, PasswordFailuresSinceLastSuccess = 0 });
+                SecurityMembership.ValidateUser(db.ServerId, "0202", "secret", out status);
+                Assert.Equal("Fail", status);
             }
         }
 
