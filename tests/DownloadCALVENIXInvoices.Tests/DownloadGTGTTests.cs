@@ -95,13 +95,7 @@ namespace DownloadCALVENIXInvoices.Tests
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "dci-download-" + Guid.NewGuid().ToString("N"))).FullName;
             string[] suffixes = { ".pdf", "-ChuyenDoi.pdf", ".xml" };
-            // The program writes folder + "\\" + name: a file in the folder with MONO_IOMAP=all (or on
-            // Windows); without it Mono keeps the backslash in the name of a file beside the folder.
-            string At(int n, string suffix)
-            {
-                string name = Stem + n.ToString("D7") + suffix, inside = Path.Combine(folder, name);
-                return File.Exists(inside) ? inside : folder + "\\" + name;
-            }
+            string At(int n, string suffix) => Path.Combine(folder, Stem + n.ToString("D7") + suffix);
             try
             {
                 using (var window = new Window())
@@ -115,11 +109,7 @@ namespace DownloadCALVENIXInvoices.Tests
                     return path.EndsWith(".xml") ? File.ReadAllText(path) : InvoiceData.PdfText(path);
                 }).ToArray());
             }
-            finally
-            {
-                foreach (int n in numbers) foreach (string s in suffixes) File.Delete(At(n, s));
-                Directory.Delete(folder, true);
-            }
+            finally { Directory.Delete(folder, true); }
         }
 
         /// <summary>Both PDFs of each invoice show all of its texts and none of the other invoice's

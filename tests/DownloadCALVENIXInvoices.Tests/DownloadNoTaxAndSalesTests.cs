@@ -41,13 +41,6 @@ namespace DownloadCALVENIXInvoices.Tests
             foreach (string s in hides) Assert.DoesNotContain(s, text);
         }
 
-        /// <summary>Deletes the folder, and the files that Mono without MONO_IOMAP writes beside it as "folder\name".</summary>
-        private static void Delete(string folder)
-        {
-            Directory.Delete(folder, true);
-            foreach (string stray in Directory.GetFiles(Path.GetDirectoryName(folder), Path.GetFileName(folder) + "*")) File.Delete(stray);
-        }
-
         [Fact]
         public void NoTaxInvoicesOfANumberRangeDownloadAsPdfConvertedPdfAndSignedXml()
         {
@@ -78,7 +71,7 @@ namespace DownloadCALVENIXInvoices.Tests
                     new[] { "Bình Minh", "Gạo tám thơm", "0000001" });
                 AssertPdf(Path.Combine(folder, Stem + "2-ChuyenDoi.pdf"), new[] { "0000002", "Cửa hàng Hoa Mai", "Muối hạt", "CHUYỂN ĐỔI" }, new[] { "Bình Minh" });
             }
-            finally { Delete(folder); }
+            finally { Directory.Delete(folder, true); }
         }
 
         [Fact]
@@ -118,7 +111,7 @@ namespace DownloadCALVENIXInvoices.Tests
                     new[] { "Bình Minh", "Bánh mì que", "Ký ngày" });
                 AssertPdf(Path.Combine(folder, Stem + "2-ChuyenDoi.pdf"), new[] { "0000002", "Sữa tươi", "CHUYỂN ĐỔI" }, new[] { "Bánh mì que" });
             }
-            finally { Delete(folder); }
+            finally { Directory.Delete(folder, true); }
         }
     }
 }

@@ -32,8 +32,6 @@ namespace DownloadCALVENIXInvoices.Tests
 
         public T Get<T>(string name) => (T)typeof(MainView).GetField(name, Private).GetValue(View);
 
-        public void Set(string name, object value) => typeof(MainView).GetField(name, Private).SetValue(View, value);
-
         public object Call(string method, params object[] args) => typeof(MainView).GetMethod(method, Private).Invoke(View, args);
 
         public void Click(string button) => Get<Button>(button).PerformClick();
