@@ -51,12 +51,15 @@ namespace DownloadCALVENIXInvoices
             Thread.Sleep(10);
         }
         /// <summary>
-        /// A message box is shown only when _check is false after cancelling, or true after a
-        /// normal finish. The form is then reset for the next run whatever the outcome.
+        /// A message box is shown for an exception that ended the work, or when _check is false
+        /// after cancelling, or true after a normal finish. The form is then reset for the next
+        /// run whatever the outcome.
         /// </summary>
         private void backgroundWorker_Print_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e) // Event Finish
         {
-            if (e.Cancelled) // Check Cancel
+            if (e.Error != null)
+                MessageBox.Show(e.Error.ToString());
+            else if (e.Cancelled) // Check Cancel
             {
                 if (!_check)
                     MessageBox.Show(_message);

@@ -246,7 +246,7 @@ namespace DownloadCALVENIXInvoices
                         xrlbCompanyAddressValue.Text = _invoiceInfo.sellerAddressLine;
                     }
                     //Email
-                    if (_invoiceInfo.sellerEmail != "" || _invoiceInfo.sellerEmail != null)
+                    if (_invoiceInfo.sellerEmail != "" && _invoiceInfo.sellerEmail != null)
                     {
                         XRLabel xrlbEmail = (XRLabel)report.FindControl("xrlbEmail", true);
                         if (xrlbEmail != null)
@@ -255,7 +255,7 @@ namespace DownloadCALVENIXInvoices
                         }
                     }
                     //Số điện thoại
-                    if (_invoiceInfo.sellerPhoneNumber != "" || _invoiceInfo.sellerPhoneNumber != null)
+                    if (_invoiceInfo.sellerPhoneNumber != "" && _invoiceInfo.sellerPhoneNumber != null)
                     {
                         XRLabel xrlbCompanyPhoneValue = (XRLabel)report.FindControl("xrlbCompanyPhoneValue", true);
                         if (xrlbCompanyPhoneValue != null)
@@ -265,7 +265,7 @@ namespace DownloadCALVENIXInvoices
                     }
 
                     //Số fax
-                    if (_invoiceInfo.sellerFax != "" || _invoiceInfo.sellerFax != null)
+                    if (_invoiceInfo.sellerFax != "" && _invoiceInfo.sellerFax != null)
                     {
                         XRLabel xrlbCompanyFaxValue = (XRLabel)report.FindControl("xrlbCompanyFaxValue", true);
                         if (xrlbCompanyFaxValue != null)
@@ -274,7 +274,7 @@ namespace DownloadCALVENIXInvoices
                         }
                     }
                     //Website
-                    if (_invoiceInfo.sellerWebsite != "" || _invoiceInfo.sellerWebsite != null)
+                    if (_invoiceInfo.sellerWebsite != "" && _invoiceInfo.sellerWebsite != null)
                     {
                         XRLabel xrlbWebsite = (XRLabel)report.FindControl("xrlbWebsite", true);
                         if (xrlbWebsite != null)
@@ -283,7 +283,7 @@ namespace DownloadCALVENIXInvoices
                         }
                     }
                     //Thông tin STK
-                    if (_invoiceInfo.sellerBankAccount != null || _invoiceInfo.sellerBankAccount != null)
+                    if (_invoiceInfo.sellerBankAccount != null || _invoiceInfo.sellerBankName != null)
                     {
                         XRLabel xrlbCompanyAccountValue = (XRLabel)report.FindControl("xrlbCompanyAccountValue", true);
                         if (xrlbCompanyAccountValue != null)
@@ -1368,9 +1368,8 @@ namespace DownloadCALVENIXInvoices
                     XRLabel xrlbInvoiceDesc = (XRLabel)report.FindControl("InvoiceDesc", true);
                     if (xrlbInvoiceDesc != null)
                     {
-                        // This condition is always true, so the description is always set. The
-                        // else branch that clears it never runs.
-                        if (_invoiceGTGTOne.AdjustmentType != 1 || _invoiceGTGTOne.AdjustmentType != 0)
+                        // Plain invoices (types 0 and 1) get an empty description.
+                        if (_invoiceGTGTOne.AdjustmentType != 1 && _invoiceGTGTOne.AdjustmentType != 0)
                         {
                             xrlbInvoiceDesc.Text = _invoiceGTGTOne.additionalReferenceDesc;
 

@@ -245,7 +245,7 @@ namespace DownloadCALVENIXInvoices
                     {
                         xrlbCompanyAddressValue.Text = invoiceInfo.sellerAddressLine;
                     }
-                    if (invoiceInfo.sellerEmail != "" || invoiceInfo.sellerEmail != null)
+                    if (invoiceInfo.sellerEmail != "" && invoiceInfo.sellerEmail != null)
                     {
                         XRLabel xrlbEmail = (XRLabel)report.FindControl("xrlbEmail", true);
                         if (xrlbEmail != null)
@@ -254,7 +254,7 @@ namespace DownloadCALVENIXInvoices
                         }
                     }
                     
-                    if (invoiceInfo.sellerPhoneNumber != "" || invoiceInfo.sellerPhoneNumber != null)
+                    if (invoiceInfo.sellerPhoneNumber != "" && invoiceInfo.sellerPhoneNumber != null)
                     {
                         XRLabel xrlbCompanyPhoneValue = (XRLabel)report.FindControl("xrlbCompanyPhoneValue", true);
                         if (xrlbCompanyPhoneValue != null)
@@ -262,7 +262,7 @@ namespace DownloadCALVENIXInvoices
                             xrlbCompanyPhoneValue.Text = invoiceInfo.sellerPhoneNumber;
                         }
                     }
-                    if (invoiceInfo.sellerFax != "" || invoiceInfo.sellerFax != null)
+                    if (invoiceInfo.sellerFax != "" && invoiceInfo.sellerFax != null)
                     {
                         XRLabel xrlbCompanyFaxValue = (XRLabel)report.FindControl("xrlbCompanyFaxValue", true);
                         if (xrlbCompanyFaxValue != null)
@@ -270,7 +270,7 @@ namespace DownloadCALVENIXInvoices
                             xrlbCompanyFaxValue.Text = invoiceInfo.sellerFax;
                         }
                     }
-                    if (invoiceInfo.sellerWebsite != "" || invoiceInfo.sellerWebsite != null)
+                    if (invoiceInfo.sellerWebsite != "" && invoiceInfo.sellerWebsite != null)
                     {
                         XRLabel xrlbWebsite = (XRLabel)report.FindControl("xrlbWebsite", true);
                         if (xrlbWebsite != null)
@@ -281,7 +281,7 @@ namespace DownloadCALVENIXInvoices
                     
                     // Account number and bank name are joined with a single space. A missing bank
                     // name leaves a trailing space.
-                    if (invoiceInfo.sellerBankAccount != null || invoiceInfo.sellerBankAccount != null)
+                    if (invoiceInfo.sellerBankAccount != null || invoiceInfo.sellerBankName != null)
                     {
                         XRLabel xrlbCompanyAccountValue = (XRLabel)report.FindControl("xrlbCompanyAccountValue", true);
                         if (xrlbCompanyAccountValue != null)
@@ -1090,7 +1090,7 @@ namespace DownloadCALVENIXInvoices
                     XRLabel InvoiceDesc = (XRLabel)report.FindControl("InvoiceDesc", true);
                     if (InvoiceDesc != null)
                     {
-                        if (_invoiceGTGTOne.AdjustmentType != 1 || _invoiceGTGTOne.AdjustmentType != 0)
+                        if (_invoiceGTGTOne.AdjustmentType != 1 && _invoiceGTGTOne.AdjustmentType != 0)
                         {
                             // The description defaults to additionalReferenceDesc. For types 3, 5
                             // and 9 it is replaced by text describing the linked invoice, but only

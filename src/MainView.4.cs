@@ -227,9 +227,9 @@ namespace DownloadCALVENIXInvoices
                     {
                         _labelCompanyAddress.Text = _invoiceInfo.sellerAddressLine;
                     }
-                    // The seller email, phone, fax and website blocks run as long as the label
-                    // exists. A null value therefore leaves the label empty.
-                    if (_invoiceInfo.sellerEmail!="" || _invoiceInfo.sellerEmail != null)
+                    // The seller email, phone, fax and website are filled only when they have a
+                    // value, so an empty one leaves the template's text.
+                    if (_invoiceInfo.sellerEmail != "" && _invoiceInfo.sellerEmail != null)
                     {
                         XRLabel _labelCompanyAddressEmail = (XRLabel)report.FindControl("xrlbEmail", true);
                         if (_labelCompanyAddressEmail != null)
@@ -237,7 +237,7 @@ namespace DownloadCALVENIXInvoices
                             _labelCompanyAddressEmail.Text = _invoiceInfo.sellerEmail;
                         }
                     }
-                    if (_invoiceInfo.sellerPhoneNumber != "" || _invoiceInfo.sellerPhoneNumber != null)
+                    if (_invoiceInfo.sellerPhoneNumber != "" && _invoiceInfo.sellerPhoneNumber != null)
                     {
                         XRLabel _labelCompanyPhone = (XRLabel)report.FindControl("xrlbCompanyPhoneValue", true);
                         if (_labelCompanyPhone != null)
@@ -245,7 +245,7 @@ namespace DownloadCALVENIXInvoices
                             _labelCompanyPhone.Text = _invoiceInfo.sellerPhoneNumber;
                         }
                     }
-                    if (_invoiceInfo.sellerFax != "" || _invoiceInfo.sellerFax != null)
+                    if (_invoiceInfo.sellerFax != "" && _invoiceInfo.sellerFax != null)
                     {
                         XRLabel _labelCompanyFax = (XRLabel)report.FindControl("xrlbCompanyFaxValue", true);
                         if (_labelCompanyFax != null)
@@ -253,7 +253,7 @@ namespace DownloadCALVENIXInvoices
                             _labelCompanyFax.Text = _invoiceInfo.sellerFax;
                         }
                     }
-                    if (_invoiceInfo.sellerWebsite != "" || _invoiceInfo.sellerWebsite != null)
+                    if (_invoiceInfo.sellerWebsite != "" && _invoiceInfo.sellerWebsite != null)
                     {
                         XRLabel _labelWebsite = (XRLabel)report.FindControl("xrlbWebsite", true);
                         if (_labelWebsite != null)
@@ -261,13 +261,13 @@ namespace DownloadCALVENIXInvoices
                             _labelWebsite.Text = _invoiceInfo.sellerWebsite;
                         }
                     }
-                    if (_invoiceInfo.sellerBankAccount != null || _invoiceInfo.sellerBankAccount != null)
+                    if (_invoiceInfo.sellerBankAccount != null || _invoiceInfo.sellerBankName != null)
                     {
                         XRLabel _labelCompanyCountValue = (XRLabel)report.FindControl("xrlbCompanyAccountValue", true);
                         if (_labelCompanyCountValue != null)
                         {
                             // Account and bank name are joined with one space, e.g. "0123 ABC
-                            // Bank"; with both null the label shows a single space.
+                            // Bank".
                             _labelCompanyCountValue.Text =
                                 _invoiceInfo.sellerBankAccount+" "+ _invoiceInfo.sellerBankName;
                         }
@@ -1299,7 +1299,7 @@ namespace DownloadCALVENIXInvoices
                     XRLabel _xrlInvoiceDesc = (XRLabel)report.FindControl("InvoiceDesc", true);
                     if (_xrlInvoiceDesc != null)
                     {
-                        if (_invoiceGTGTOne.AdjustmentType != 1 || _invoiceGTGTOne.AdjustmentType != 0)
+                        if (_invoiceGTGTOne.AdjustmentType != 1 && _invoiceGTGTOne.AdjustmentType != 0)
                        
                         {
                             _xrlInvoiceDesc.Text = _invoiceGTGTOne.additionalReferenceDesc;

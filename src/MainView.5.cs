@@ -217,7 +217,7 @@ namespace DownloadCALVENIXInvoices
                     {
                         xrlbCompanyAddressValue.Text = _Invoice.sellerAddressLine;
                     }
-                    if (_Invoice.sellerEmail != "" || _Invoice.sellerEmail != null)
+                    if (_Invoice.sellerEmail != "" && _Invoice.sellerEmail != null)
                     {
 
                         var xrlbCompanyPhoneValue = (Label)report.FindControl("xrlbEmail", true);
@@ -226,7 +226,7 @@ namespace DownloadCALVENIXInvoices
                             xrlbCompanyPhoneValue.Text = _Invoice.sellerEmail;
                         }
                     }
-                    if (_Invoice.sellerPhoneNumber != "" || _Invoice.sellerPhoneNumber != null)
+                    if (_Invoice.sellerPhoneNumber != "" && _Invoice.sellerPhoneNumber != null)
                     {
 
                         var xrlbCompanyPhoneValue = (Label)report.FindControl("xrlbCompanyPhoneValue", true);
@@ -235,7 +235,7 @@ namespace DownloadCALVENIXInvoices
                             xrlbCompanyPhoneValue.Text = _Invoice.sellerPhoneNumber;
                         }
                     }
-                    if (_Invoice.sellerFax != "" || _Invoice.sellerFax != null)
+                    if (_Invoice.sellerFax != "" && _Invoice.sellerFax != null)
                     {
                         var xrlbCompanyFaxValue = (Label)report.FindControl("xrlbCompanyFaxValue", true);
                         if (xrlbCompanyFaxValue != null)
@@ -243,7 +243,7 @@ namespace DownloadCALVENIXInvoices
                             xrlbCompanyFaxValue.Text = _Invoice.sellerFax;
                         }
                     }
-                    if (_Invoice.sellerWebsite != "" || _Invoice.sellerWebsite != null)
+                    if (_Invoice.sellerWebsite != "" && _Invoice.sellerWebsite != null)
                     {
                         var xrlbWebsite = (Label)report.FindControl("xrlbWebsite", true);
                         if (xrlbWebsite != null)
@@ -434,7 +434,7 @@ namespace DownloadCALVENIXInvoices
                         else {
                             if (userCRMOption != null)
                             {
-                                xrLblQRcode.Text = "MST Người bán  : " + _Invoice.sellerTaxCode + ";Mẫu số : " + _Invoice.templateCode + ";Ký hiệu : " + _Invoice.invoiceSeries + ";Số : " + _invoiceGTGTs.InvoiceNumber.Value.ToString("D7") + ";Tổng tiền TT : " + string.Format(System.Globalization.CultureInfo.CurrentCulture, InvoiceUtils.generatedecimailFotmat(Convert.ToInt32(userCRMOption.DecimalTaxGTGT)), _Invoice.totalPay) + ";Số tiền thuế : " + string.Format(System.Globalization.CultureInfo.CurrentCulture, InvoiceUtils.generatedecimailFotmat(Convert.ToInt32(userCRMOption.DecimalTaxGTGT)), _Invoice.totalAmountVAT) + ";Ngày : " + _invoiceGTGTs.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy") + "|Mã tra cứu : " + _invoiceGTGTs.InvoiceGTGTId.ToString("N").ToUpper();
+                                xrLblQRcode.Text = "MST Người bán  : " + _Invoice.sellerTaxCode + ";Mẫu số : " + _Invoice.templateCode + ";Ký hiệu : " + _Invoice.invoiceSeries + ";Số : " + _invoiceGTGTs.InvoiceNumber.Value.ToString("D7") + ";Tổng tiền TT : " + string.Format(System.Globalization.CultureInfo.CurrentCulture, InvoiceUtils.generatedecimailFotmat(Convert.ToInt32(userCRMOption.DecmalTotalPay)), _Invoice.totalPay) + ";Số tiền thuế : " + string.Format(System.Globalization.CultureInfo.CurrentCulture, InvoiceUtils.generatedecimailFotmat(Convert.ToInt32(userCRMOption.DecimalTaxGTGT)), _Invoice.totalAmountVAT) + ";Ngày : " + _invoiceGTGTs.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy") + "|Mã tra cứu : " + _invoiceGTGTs.InvoiceGTGTId.ToString("N").ToUpper();
                             }
                             else {
                                 xrLblQRcode.Text = "MST Người bán  : " + _Invoice.sellerTaxCode + ";Mẫu số : " + _Invoice.templateCode + ";Ký hiệu : " + _Invoice.invoiceSeries + ";Số : " + _invoiceGTGTs.InvoiceNumber.Value.ToString("D7") + ";Tổng tiền TT : " + string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:#,0.##}", _Invoice.totalPay) + ";Số tiền thuế : " + string.Format(System.Globalization.CultureInfo.CurrentCulture, "{0:#,0.##}", _Invoice.totalAmountVAT) + ";Ngày : " + _invoiceGTGTs.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy") + "|Mã tra cứu : " + _invoiceGTGTs.InvoiceGTGTId.ToString("N").ToUpper();
@@ -472,9 +472,9 @@ namespace DownloadCALVENIXInvoices
                         _InvoiceItems.Add(_DisCount);
                     }
 
-                    // The other-cost row also appears for adjustment types 5 and 9 whenever
-                    // totalService is negative, even when totalOther itself is not positive.
-                    if (_Invoice.totalOther > 0 || (_Invoice.totalService < 0 && ((_invoiceGTGTs.AdjustmentType == 5) || _invoiceGTGTs.AdjustmentType == 9)))
+                    // A negative other cost is kept only for adjustment types 5 and 9, as the
+                    // service row below does.
+                    if (_Invoice.totalOther > 0 || (_Invoice.totalOther < 0 && ((_invoiceGTGTs.AdjustmentType == 5) || _invoiceGTGTs.AdjustmentType == 9)))
                     {
                         InvoiceItemInfo _DisCount = new InvoiceItemInfo();
                         _DisCount.InvoiceItemId = Guid.NewGuid();
@@ -1485,7 +1485,7 @@ namespace DownloadCALVENIXInvoices
                     var xrInvoiceDesc = (Label)report.FindControl("InvoiceDesc", true);
                     if (xrInvoiceDesc != null)
                     {
-                        if (_invoiceGTGTs.AdjustmentType != 1 || _invoiceGTGTs.AdjustmentType != 0)
+                        if (_invoiceGTGTs.AdjustmentType != 1 && _invoiceGTGTs.AdjustmentType != 0)
                         {
                             // additionalReferenceDesc is the default text. It is replaced for a
                             // replacement (type 3) or an adjustment (types 5 and 9) only when the

@@ -213,7 +213,7 @@ namespace DownloadCALVENIXInvoices
 					{
 						companyAddressLabel.Text = invoiceInfo.sellerAddressLine;
 					}
-					if (invoiceInfo.sellerEmail != "" || invoiceInfo.sellerEmail != null)
+					if (invoiceInfo.sellerEmail != "" && invoiceInfo.sellerEmail != null)
 					{
 						DevExpress.XtraReports.UI.XRLabel emailLabel = (DevExpress.XtraReports.UI.XRLabel)this.report.FindControl("xrlbEmail", true);
 						if (emailLabel != null)
@@ -221,7 +221,7 @@ namespace DownloadCALVENIXInvoices
 							emailLabel.Text = invoiceInfo.sellerEmail;
 						}
 					}
-					if (invoiceInfo.sellerPhoneNumber != "" || invoiceInfo.sellerPhoneNumber != null)
+					if (invoiceInfo.sellerPhoneNumber != "" && invoiceInfo.sellerPhoneNumber != null)
 					{
 						DevExpress.XtraReports.UI.XRLabel phoneLabel = (DevExpress.XtraReports.UI.XRLabel)this.report.FindControl("xrlbCompanyPhoneValue", true);
 						if (phoneLabel != null)
@@ -229,7 +229,7 @@ namespace DownloadCALVENIXInvoices
 							phoneLabel.Text = invoiceInfo.sellerPhoneNumber;
 						}
 					}
-					if (invoiceInfo.sellerFax != "" || invoiceInfo.sellerFax != null)
+					if (invoiceInfo.sellerFax != "" && invoiceInfo.sellerFax != null)
 					{
 						DevExpress.XtraReports.UI.XRLabel faxLabel = (DevExpress.XtraReports.UI.XRLabel)this.report.FindControl("xrlbCompanyFaxValue", true);
 						if (faxLabel != null)
@@ -237,7 +237,7 @@ namespace DownloadCALVENIXInvoices
 							faxLabel.Text = invoiceInfo.sellerFax;
 						}
 					}
-					if (invoiceInfo.sellerWebsite != "" || invoiceInfo.sellerWebsite != null)
+					if (invoiceInfo.sellerWebsite != "" && invoiceInfo.sellerWebsite != null)
 					{
 						DevExpress.XtraReports.UI.XRLabel websiteLabel = (DevExpress.XtraReports.UI.XRLabel)this.report.FindControl("xrlbWebsite", true);
 						if (websiteLabel != null)
@@ -245,7 +245,7 @@ namespace DownloadCALVENIXInvoices
 							websiteLabel.Text = invoiceInfo.sellerWebsite;
 						}
 					}
-					if (invoiceInfo.sellerBankAccount != null || invoiceInfo.sellerBankAccount != null)
+					if (invoiceInfo.sellerBankAccount != null || invoiceInfo.sellerBankName != null)
 					{
 						DevExpress.XtraReports.UI.XRLabel accountLabel = (DevExpress.XtraReports.UI.XRLabel)this.report.FindControl("xrlbCompanyAccountValue", true);
 						if (accountLabel != null)
@@ -1205,7 +1205,7 @@ namespace DownloadCALVENIXInvoices
 					DevExpress.XtraReports.UI.XRLabel descLabel = (DevExpress.XtraReports.UI.XRLabel)this.report.FindControl("InvoiceDesc", true);
 					if (descLabel != null)
 					{
-						if (_invoiceSales.AdjustmentType != 1 || _invoiceSales.AdjustmentType != 0)
+						if (_invoiceSales.AdjustmentType != 1 && _invoiceSales.AdjustmentType != 0)
 						{
 							descLabel.Text = _invoiceSales.additionalReferenceDesc;
 							// Type 3 fetches the invoice it replaces, and types 5 or 9 fetch the

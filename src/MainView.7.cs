@@ -134,7 +134,9 @@ namespace DownloadCALVENIXInvoices
             float size = cell.Font.Size;
             var bimap = new Bitmap(500, 200);
             var graphic = Graphics.FromImage(bimap);
-            var sizef = graphic.MeasureString(textDoDai, new Font(font, size));
+            var measureFont = new Font(font, size);
+            var sizef = graphic.MeasureString(textDoDai, measureFont);
+            measureFont.Dispose();
             bimap.Dispose();
             graphic.Dispose();
             return sizef.Width;
@@ -309,9 +311,16 @@ namespace DownloadCALVENIXInvoices
 
         private void backgroundWorker_Check_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // The template list further down is loaded and bound on both success and failure.
+            // The template list further down is loaded and bound on both success and failure, but
+            // not after an exception in the check, which may come from the same database.
             progressBarControl_Handeling.Properties.Maximum = 100;
-            if (e.Cancelled)
+            // An exception in the check is a failed check, and its text is the message.
+            if (e.Error != null)
+            {
+                _check = false;
+                _message = e.Error.ToString();
+            }
+            if (e.Cancelled || e.Error != null)
             {
                 if (_check == false)
                     MessageBox.Show(this._message);
@@ -334,7 +343,7 @@ namespace DownloadCALVENIXInvoices
                 MessageBox.Show(this._message);
             }
             //Tìm và gắn mẫu hóa đơn vào box
-            List<CRMIService> crmIService = ControllerInvoice.GetListCRMService(_comboxSelectValue, textEdit_MST.Text.Trim());
+            List<CRMIService> crmIService = e.Error == null ? ControllerInvoice.GetListCRMService(_comboxSelectValue, textEdit_MST.Text.Trim()) : null;
             comboBox_ListTemplateInvoice.DataSource = crmIService;
             comboBox_ListTemplateInvoice.DisplayMember = "templateCode";
             comboBox_ListTemplateInvoice.ValueMember = "CRMServiceId";
@@ -345,8 +354,8 @@ namespace DownloadCALVENIXInvoices
             // _message is overwritten after being shown, so the next check must set it again.
             this._message = $@"Hỗ trợ: 19000000";
             // The handler is attached after SelectedIndex = -1, so the reset does not fire it.
-            // Because it is added on every completed check, repeated checks stack up duplicate
-            // handlers.
+            // It is removed first, so repeated checks keep a single handler.
+            comboBox_ListTemplateInvoice.SelectedIndexChanged -= ComboBox_ListTemplateInvoice_SelectedIndexChanged;
             comboBox_ListTemplateInvoice.SelectedIndexChanged += ComboBox_ListTemplateInvoice_SelectedIndexChanged;
         }
 

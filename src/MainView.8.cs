@@ -129,8 +129,8 @@ namespace DownloadCALVENIXInvoices
                         Guid pInvoiceServiceId = _comboxServiceSelectValue;
                         // The service record decides which invoice tables are queried and which
                         // report-building method is used. Its InvoiceTypeId is read with .Value,
-                        // so a service without a type ends the worker with an exception rather
-                        // than a message.
+                        // so a service without a type ends the worker with an exception, whose
+                        // text the completion handler shows.
                         var viewInvoiceService = ControllerInvoice.GetCRMService(_comboxSelectValue, _comboxServiceSelectValue);
                         // These three service types share one set of list queries and one loop
                         // structure. They differ only in which GetData method fills the report.

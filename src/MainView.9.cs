@@ -28,7 +28,10 @@ namespace DownloadCALVENIXInvoices
 
         private void backgroundWorker_Download_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
-            if (e.Cancelled == true)
+            // An exception that ends the work shows its text, as the download loops' catch does.
+            if (e.Error != null)
+                MessageBox.Show(e.Error.ToString());
+            else if (e.Cancelled == true)
             {
                 // The message shows for a cancelled run with _check false, or a finished run with
                 // _check true.

@@ -686,7 +686,8 @@ namespace DownloadCALVENIXInvoices.Controller
             {
                 var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
                         i.isSign == true &&
-
+                        i.InvoiceSeries == InvoiceSeries &&
+                        i.TemplateCode == InvoiceTemplate &&
                         i.sellerTaxCode == sellerTaxCode &&
                         i.BuyerTaxCode == buyerTaxCode &&
                         (DbFunctions.TruncateTime(i.InvoiceIssuedDate) >= DbFunctions.TruncateTime(_datetimefom)
@@ -1030,7 +1031,8 @@ namespace DownloadCALVENIXInvoices.Controller
             {
                 var InvoiceSales = model.ListInvoiceSales.Where(i =>
                         i.isSign == true &&
-
+                        i.InvoiceSeries == InvoiceSeries &&
+                        i.TemplateCode == InvoiceTemplate &&
                         i.sellerTaxCode == sellerTaxCode &&
                         i.BuyerTaxCode == buyerTaxCode &&
                         (DbFunctions.TruncateTime(i.InvoiceIssuedDate) >= DbFunctions.TruncateTime(_datetimefom)

@@ -22,7 +22,9 @@ namespace DownloadCALVENIXInvoices.Controller
         }
 
         /// <summary>
-        /// Same shape with the separators swapped. For n = 2 it gives "{0:#.0,##}".
+        /// Same shape for Vietnamese output: "," and "." in a format string always mean grouping
+        /// and decimal point, and the culture given to string.Format supplies the characters, so
+        /// with vi-VN n = 2 prints 1234.5 as "1.234,5".
         /// </summary>
         public static string generatedecimailFotmatVN(int n)
         {
@@ -33,9 +35,9 @@ namespace DownloadCALVENIXInvoices.Controller
                 {
                     str += "#";
                 }
-                return "{0:#.0," + str + "}";
+                return "{0:#,0." + str + "}";
             }
-            return "{0:#.0}";
+            return "{0:#,0}";
         }
     }
 }

@@ -25,8 +25,8 @@ namespace DownloadCALVENIXInvoices.Invoicecode
                 // the counter of a locked account.
                 if (userCRMCustomer.IsLockedOut) { status = "user_is_lock"; return null; }
 
-                // A null Active value throws here instead of setting a status.
-                if (!userCRMCustomer.Active.Value) { status = "user_is_active"; return null; }
+                // A null Active value counts as not active.
+                if (userCRMCustomer.Active != true) { status = "user_is_active"; return null; }
 
                 string pwdFromDb = userCRMCustomer.Password;
                 // A user with no stored password always counts as a failed attempt.

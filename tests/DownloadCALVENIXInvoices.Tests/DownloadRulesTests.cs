@@ -18,6 +18,7 @@ namespace DownloadCALVENIXInvoices.Tests
             using (var window = new Window())
             {
                 InvoiceData.AddService(db, InvoiceData.GTGT, "GTGT");
+                WindowTests.AddTemplate(db, InvoiceData.Seller, "02GTTT0/002", "BB/22E", invoiceType: null);
                 InvoiceData.SignInAndPick(window, db);
                 string folder = Path.GetTempPath();
 
@@ -26,6 +27,10 @@ namespace DownloadCALVENIXInvoices.Tests
                 Assert.Equal("Giá trị Từ số phải nhỏ hoặc bằng giá trị Đến số", InvoiceData.Download(window, folder, 3, 2));
                 Assert.Equal("Vui lòng chọn loại file cần tải", InvoiceData.Download(window, folder, 1, 2, pdf: false));
                 Assert.Equal("Không tìm thấy hóa đơn nào cần tải", InvoiceData.Download(window, folder, 1, 2));
+                // A service with no invoice type ends the work with an exception, whose text is shown.
+                var templates = window.Get<System.Windows.Forms.ComboBox>("comboBox_ListTemplateInvoice");
+                templates.SelectedIndex = templates.FindStringExact("02GTTT0/002");
+                Assert.Contains("InvalidOperationException", InvoiceData.Download(window, folder, 1, 2));
 
                 window.Get<RadioGroup>("radioGroup_SelectNumberOrDate").SelectedIndex = 1;
                 window.Get<DateEdit>("dateEdit_FromDate").DateTime = new DateTime(2026, 12, 2);

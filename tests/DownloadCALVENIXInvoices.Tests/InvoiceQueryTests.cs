@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using DownloadCALVENIXInvoices.Controller;
 using Xunit;
@@ -30,6 +31,24 @@ namespace DownloadCALVENIXInvoices.Tests
 
                 Assert.Equal(new int?[] { 1, 4 }, completed.Select(i => i.InvoiceNumber));
                 Assert.Equal(new int?[] { 2, 3 }, cancelled.Select(i => i.InvoiceNumber));
+            }
+        }
+
+        [Fact]
+        public void IssueDateListsOfOneBuyerKeepToTheSeriesAndTemplate()
+        {
+            using (var db = new TestDatabase())
+            {
+                foreach (string table in new[] { "ListInvoiceGTGTs", "ListInvoiceSales" })
+                    foreach (var (number, template, series) in new[] { (1, "01GTKT0/001", "AA/22E"), (2, "01GTKT0/001", "BB/22E"), (3, "02GTTT0/001", "AA/22E") })
+                        db.Insert("Invoices.db", table, new Dictionary<string, object> { [table == "ListInvoiceGTGTs" ? "InvoiceGTGTId" : "InvoiceSaleId"] = Guid.NewGuid(), ["TemplateCode"] = template, ["InvoiceSeries"] = series, ["sellerTaxCode"] = "0101", ["BuyerTaxCode"] = "0909", ["InvoiceNumber"] = number, ["isSign"] = true, ["AdjustmentType"] = 1, ["InvoiceIssuedDate"] = new DateTime(2026, 12, 1, 9, 0, 0) });
+                var day = new DateTime(2026, 12, 1);
+
+                var noTax = ControllerInvoice.GetListInvoiceNTSToDateExportBuyerTaxCodetHoanTat(db.ServerId, day, day, "01GTKT0/001", "AA/22E", "0101", "0909");
+                var sales = ControllerInvoice.GetListInvoiceSaleToDateExportBuyerTaxCodeHoanTat(db.ServerId, day, day, "01GTKT0/001", "AA/22E", "0101", "0909");
+
+                Assert.Equal(new int?[] { 1 }, noTax.Select(i => i.InvoiceNumber));
+                Assert.Equal(new int?[] { 1 }, sales.Select(i => i.InvoiceNumber));
             }
         }
 

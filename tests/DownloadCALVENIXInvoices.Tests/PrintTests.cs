@@ -50,12 +50,18 @@ namespace DownloadCALVENIXInvoices.Tests
             using (var window = new Window())
             {
                 TwoInvoices(db);
+                WindowTests.AddTemplate(db, InvoiceData.Seller, "02GTTT0/002", "BB/22E", invoiceType: null);
                 InvoiceData.SignInAndPick(window, db);
 
                 Assert.Equal("Giá trị Từ số phải nhỏ hoặc bằng giá trị Đến số", InvoiceData.Print(window, 2, 1));
                 Assert.Equal("Vui lòng chọn loại file cần in", InvoiceData.Print(window, 1, 2, original: false, converted: false));
                 Assert.Equal("Không tìm thấy HĐ nào cần in", InvoiceData.Print(window, 5, 9));
                 Assert.False(Directory.Exists(Printer));
+                // A service with no invoice type ends the work with an exception, whose text is shown.
+                var templates = window.Get<System.Windows.Forms.ComboBox>("comboBox_ListTemplateInvoice");
+                templates.SelectedIndex = templates.FindStringExact("02GTTT0/002");
+                Assert.Contains("InvalidOperationException", InvoiceData.Print(window, 1, 2));
+                templates.SelectedIndex = templates.FindStringExact("01GTKT0/001");
 
                 window.Get<BackgroundWorker>("backgroundWorker_Print").ProgressChanged += (s, e) =>
                 {

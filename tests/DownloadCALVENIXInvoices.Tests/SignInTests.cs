@@ -49,10 +49,13 @@ namespace DownloadCALVENIXInvoices.Tests
             {
                 db.AddUser("111", "pw", locked: true);
                 db.AddUser("222", "pw", active: false);
+                db.AddUser("444", "pw", active: null);
                 string status;
                 Assert.Null(SecurityMembership.ValidateUser(db.ServerId, "111", "pw", out status));
                 Assert.Equal(AccountCode.user_is_lock.ToString(), status);
                 Assert.Null(SecurityMembership.ValidateUser(db.ServerId, "222", "pw", out status));
+                Assert.Equal(AccountCode.user_is_active.ToString(), status);
+                Assert.Null(SecurityMembership.ValidateUser(db.ServerId, "444", "pw", out status));
                 Assert.Equal(AccountCode.user_is_active.ToString(), status);
                 Assert.Null(SecurityMembership.ValidateUser(db.ServerId, "333", "pw", out status));
                 Assert.Equal(AccountCode.no_user.ToString(), status);

@@ -66,7 +66,7 @@ namespace DownloadCALVENIXInvoices.Tests
                 return Convert.ToBase64String(new byte[] { 0 }.Concat(salt).Concat(pbkdf2.GetBytes(32)).ToArray());
         }
 
-        public void AddUser(string taxCode, string password, bool active = true, bool locked = false, int failures = 0)
+        public void AddUser(string taxCode, string password, bool? active = true, bool locked = false, int failures = 0)
         {
             Insert("Invoices.db", "UsersCRMCustomers", new { UserId = Guid.NewGuid(), UserName = taxCode, NameCustomer = "Công ty " + taxCode, Password = HashPassword(password), Active = active, IsLockedOut = locked, PasswordFailuresSinceLastSuccess = failures });
         }

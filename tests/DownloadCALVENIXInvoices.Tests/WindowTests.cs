@@ -78,6 +78,11 @@ namespace DownloadCALVENIXInvoices.Tests
                     "Tài khoản hoặc mật khẩu đăng nhập chưa chính xác, bạn vui lòng kiểm tra lại",
                     "Tài khoản bị khóa vui lòng liên hệ nhà cung cấp",
                 }, window.Messages);
+                // A check that throws (here the invoice database is read-only) fails with the error.
+                db.Execute("CRM.db", "UPDATE CRMServers SET ConnectionString = ConnectionString || ';Read Only=True'");
+                window.SignIn("0101234567", "pw");
+                Assert.Contains("readonly", window.Messages.Last());
+                db.Execute("CRM.db", "UPDATE CRMServers SET ConnectionString = replace(ConnectionString, ';Read Only=True', '')");
                 Assert.True(window.Get<Control>("xtraTabControl_Infomation").Enabled);
                 Assert.False(window.Get<Control>("xtraTabControl_Action").Enabled);
 
