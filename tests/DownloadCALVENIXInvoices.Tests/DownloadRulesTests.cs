@@ -28,8 +28,7 @@ namespace DownloadCALVENIXInvoices.Tests
                 Assert.Equal("Vui lòng chọn loại file cần tải", InvoiceData.Download(window, folder, 1, 2, pdf: false));
                 Assert.Equal("Không tìm thấy hóa đơn nào cần tải", InvoiceData.Download(window, folder, 1, 2));
                 // A service with no invoice type ends the work with an exception, whose text is shown.
-                var templates = window.Get<System.Windows.Forms.ComboBox>("comboBox_ListTemplateInvoice");
-                templates.SelectedIndex = templates.FindStringExact("02GTTT0/002");
+                InvoiceData.Pick(window, "02GTTT0/002");
                 Assert.Contains("InvalidOperationException", InvoiceData.Download(window, folder, 1, 2));
 
                 window.Get<RadioGroup>("radioGroup_SelectNumberOrDate").SelectedIndex = 1;

@@ -61,6 +61,12 @@ namespace DownloadCALVENIXInvoices.Tests
         {
             db.AddUser(Seller, "pw");
             window.SignIn(Seller, "pw");
+            Pick(window, code);
+        }
+
+        /// <summary>Picks the seller's template with this code, as a user does.</summary>
+        public static void Pick(Window window, string code)
+        {
             var templates = window.Get<ComboBox>("comboBox_ListTemplateInvoice");
             templates.SelectedIndex = templates.FindStringExact(code);
         }

@@ -58,10 +58,9 @@ namespace DownloadCALVENIXInvoices.Tests
                 Assert.Equal("Không tìm thấy HĐ nào cần in", InvoiceData.Print(window, 5, 9));
                 Assert.False(Directory.Exists(Printer));
                 // A service with no invoice type ends the work with an exception, whose text is shown.
-                var templates = window.Get<System.Windows.Forms.ComboBox>("comboBox_ListTemplateInvoice");
-                templates.SelectedIndex = templates.FindStringExact("02GTTT0/002");
+                InvoiceData.Pick(window, "02GTTT0/002");
                 Assert.Contains("InvalidOperationException", InvoiceData.Print(window, 1, 2));
-                templates.SelectedIndex = templates.FindStringExact("01GTKT0/001");
+                InvoiceData.Pick(window, "01GTKT0/001");
 
                 window.Get<BackgroundWorker>("backgroundWorker_Print").ProgressChanged += (s, e) =>
                 {
