@@ -7,6 +7,9 @@ using System.Windows.Forms;
 using DevExpress.XtraReports.UI;
 using DownloadCALVENIXInvoices.Controller;
 using DownloadCALVENIXInvoices.Entity;
+using System.Data.Entity.Core.Objects;
+using System.Drawing.Imaging;
+using Newtonsoft.Json.Linq;
 
 namespace DownloadCALVENIXInvoices
 {

@@ -6,7 +6,7 @@ using Xunit;
 
 namespace DownloadCALVENIXInvoices.Tests
 {
-    /// <summary>Downloads of the three VAT layouts (src/MainView.2.cs to 4.cs) as a user runs them.</summary>
+    /// <summary>Downloads of the three VAT layouts (src/MainView.ReportInvoiceOne*.cs) as a user runs them.</summary>
     public class DownloadGTGTTests
     {
         [Fact]
