@@ -125,8 +125,7 @@ namespace DownloadCALVENIXInvoices
                         _checkUpProcess = true;
                         backgroundWorker.ReportProgress((int)e.Argument, "Đang load dữ liệu....");
                         Thread.Sleep(5);
-                        Guid pCompanyId = _comboxSelectValue;
-                        Guid pInvoiceServiceId = _comboxServiceSelectValue;
+                        Guid crmServerId = _comboxSelectValue;
                         // The service record decides which invoice tables are queried and which
                         // report-building method is used. Its InvoiceTypeId is read with .Value,
                         // so a service without a type ends the worker with an exception, whose
@@ -254,11 +253,11 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDF = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935"))
-                                            GetDataInvoiceOne(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOne(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD"))
-                                            GetDataInvoiceOneDuoc(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneDuoc(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8"))
-                                            GetDataInvoiceOneMayBay(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneMayBay(invoiceOne, crmServerId, viewInvoiceService);
                                         // The report is exported after the GetData call for this
                                         // invoice and variant, because that call fills the shared
                                         // report field. The two must stay in this order, or a PDF
@@ -278,11 +277,11 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDFConvert = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935"))
-                                            GetDataInvoiceOne(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOne(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD"))
-                                            GetDataInvoiceOneDuoc(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneDuoc(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8"))
-                                            GetDataInvoiceOneMayBay(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneMayBay(invoiceOne, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceOne.sellerTaxCode.ToString() + "-" + invoiceOne.TemplateCode.Replace("/", "-") + "-" + invoiceOne.InvoiceSeries.Replace("/", "-") + "-" + invoiceOne.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDFConvert = false;
@@ -291,7 +290,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceOne.sellerTaxCode.ToString() + "-" + invoiceOne.TemplateCode.Replace("/", "-") + "-" + invoiceOne.InvoiceSeries.Replace("/", "-") + "-" + invoiceOne.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceGTGTOneXML invoiceOneXML = ControllerInvoice.GetListInvoiceGTGTOneXML(pCompanyId, invoiceOne.InvoiceGTGTOneId);
+                                        ListInvoiceGTGTOneXML invoiceOneXML = ControllerInvoice.GetListInvoiceGTGTOneXML(crmServerId, invoiceOne.InvoiceGTGTOneId);
                                         // The signed XML is preferred, and the unsigned XML is
                                         // written only when no signature text exists. Both use the
                                         // same file name with a .xml extension.
@@ -334,11 +333,11 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDF = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935"))
-                                            GetDataInvoiceOne(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOne(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD"))
-                                            GetDataInvoiceOneDuoc(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneDuoc(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8"))
-                                            GetDataInvoiceOneMayBay(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneMayBay(invoiceOne, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceOne.sellerTaxCode.ToString() + "-" + invoiceOne.TemplateCode.Replace("/", "-") + "-" + invoiceOne.InvoiceSeries.Replace("/", "-") + "-" + invoiceOne.InvoiceNumber.Value.ToString("D7");
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDF = false;
@@ -348,11 +347,11 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDFConvert = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935"))
-                                            GetDataInvoiceOne(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOne(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD"))
-                                            GetDataInvoiceOneDuoc(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneDuoc(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8"))
-                                            GetDataInvoiceOneMayBay(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneMayBay(invoiceOne, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceOne.sellerTaxCode.ToString() + "-" + invoiceOne.TemplateCode.Replace("/", "-") + "-" + invoiceOne.InvoiceSeries.Replace("/", "-") + "-" + invoiceOne.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDFConvert = false;
@@ -361,7 +360,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceOne.sellerTaxCode.ToString() + "-" + invoiceOne.TemplateCode.Replace("/", "-") + "-" + invoiceOne.InvoiceSeries.Replace("/", "-") + "-" + invoiceOne.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceGTGTOneXML invoiceOneXML = ControllerInvoice.GetListInvoiceGTGTOneXML(pCompanyId, invoiceOne.InvoiceGTGTOneId);
+                                        ListInvoiceGTGTOneXML invoiceOneXML = ControllerInvoice.GetListInvoiceGTGTOneXML(crmServerId, invoiceOne.InvoiceGTGTOneId);
                                         if (invoiceOneXML.InvoiceXMLSign != null)
                                         {
                                             File.WriteAllText(buttonEdit_Path.Text + "\\" + fileName + ".xml", invoiceOneXML.InvoiceXMLSign, Encoding.UTF8);
@@ -398,11 +397,11 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDF = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935"))
-                                            GetDataInvoiceOne(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOne(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD"))
-                                            GetDataInvoiceOneDuoc(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneDuoc(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8"))
-                                            GetDataInvoiceOneMayBay(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneMayBay(invoiceOne, crmServerId, viewInvoiceService);
 
                                         string fileName = "HoaDon-" + invoiceOne.sellerTaxCode.ToString() + "-" + invoiceOne.TemplateCode.Replace("/", "-") + "-" + invoiceOne.InvoiceSeries.Replace("/", "-") + "-" + invoiceOne.InvoiceNumber.Value.ToString("D7");
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
@@ -413,11 +412,11 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDFConvert = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935"))
-                                            GetDataInvoiceOne(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOne(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD"))
-                                            GetDataInvoiceOneDuoc(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneDuoc(invoiceOne, crmServerId, viewInvoiceService);
                                         else if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8"))
-                                            GetDataInvoiceOneMayBay(invoiceOne, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceOneMayBay(invoiceOne, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceOne.sellerTaxCode.ToString() + "-" + invoiceOne.TemplateCode.Replace("/", "-") + "-" + invoiceOne.InvoiceSeries.Replace("/", "-") + "-" + invoiceOne.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDFConvert = false;
@@ -426,7 +425,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceOne.sellerTaxCode.ToString() + "-" + invoiceOne.TemplateCode.Replace("/", "-") + "-" + invoiceOne.InvoiceSeries.Replace("/", "-") + "-" + invoiceOne.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceGTGTOneXML invoiceOneXML = ControllerInvoice.GetListInvoiceGTGTOneXML(pCompanyId, invoiceOne.InvoiceGTGTOneId);
+                                        ListInvoiceGTGTOneXML invoiceOneXML = ControllerInvoice.GetListInvoiceGTGTOneXML(crmServerId, invoiceOne.InvoiceGTGTOneId);
                                         if (invoiceOneXML.InvoiceXMLSign != null)
                                         {
                                             File.WriteAllText(buttonEdit_Path.Text + "\\" + fileName + ".xml", invoiceOneXML.InvoiceXMLSign, Encoding.UTF8);
@@ -548,7 +547,7 @@ namespace DownloadCALVENIXInvoices
                                         //Tải file Pdf
 
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9"))
-                                            GetDataInvoiceNTS(invoiceNTS, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceNTS(invoiceNTS, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7");
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDF = false;
@@ -559,7 +558,7 @@ namespace DownloadCALVENIXInvoices
                                         //Tải file Pdf
 
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9"))
-                                            GetDataInvoiceNTS(invoiceNTS, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceNTS(invoiceNTS, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDFConvert = false;
@@ -568,7 +567,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceGTGTsXML invoiceNTSXML = ControllerInvoice.GetListInvoiceGTGTsXML(pCompanyId, invoiceNTS.InvoiceGTGTId);
+                                        ListInvoiceGTGTsXML invoiceNTSXML = ControllerInvoice.GetListInvoiceGTGTsXML(crmServerId, invoiceNTS.InvoiceGTGTId);
                                         // The signed XML is preferred here as well, with a
                                         // fallback to the unsigned XML when there is no signature.
                                         if (invoiceNTSXML.InvoiceXMLSign != null)
@@ -603,7 +602,7 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDF = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9"))
-                                            GetDataInvoiceNTS(invoiceNTS, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceNTS(invoiceNTS, crmServerId, viewInvoiceService);
 
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7");
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
@@ -614,7 +613,7 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDFConvert = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9"))
-                                            GetDataInvoiceNTS(invoiceNTS, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceNTS(invoiceNTS, crmServerId, viewInvoiceService);
 
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
@@ -624,7 +623,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceGTGTsXML invoiceNTSXML = ControllerInvoice.GetListInvoiceGTGTsXML(pCompanyId, invoiceNTS.InvoiceGTGTId);
+                                        ListInvoiceGTGTsXML invoiceNTSXML = ControllerInvoice.GetListInvoiceGTGTsXML(crmServerId, invoiceNTS.InvoiceGTGTId);
                                         if (invoiceNTSXML.InvoiceXMLSign != null)
                                         {
                                             File.WriteAllText(buttonEdit_Path.Text + "\\" + fileName + ".xml", invoiceNTSXML.InvoiceXMLSign, Encoding.UTF8);
@@ -660,7 +659,7 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDF = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9"))
-                                            GetDataInvoiceNTS(invoiceNTS, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceNTS(invoiceNTS, crmServerId, viewInvoiceService);
 
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7");
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
@@ -671,7 +670,7 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDFConvert = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9"))
-                                            GetDataInvoiceNTS(invoiceNTS, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceNTS(invoiceNTS, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDFConvert = false;
@@ -680,7 +679,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceNTS.sellerTaxCode.ToString() + "-" + invoiceNTS.TemplateCode.Replace("/", "-") + "-" + invoiceNTS.InvoiceSeries.Replace("/", "-") + "-" + invoiceNTS.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceGTGTsXML invoiceNTSXML = ControllerInvoice.GetListInvoiceGTGTsXML(pCompanyId, invoiceNTS.InvoiceGTGTId);
+                                        ListInvoiceGTGTsXML invoiceNTSXML = ControllerInvoice.GetListInvoiceGTGTsXML(crmServerId, invoiceNTS.InvoiceGTGTId);
                                         if (invoiceNTSXML.InvoiceXMLSign != null)
                                         {
                                             File.WriteAllText(buttonEdit_Path.Text + "\\" + fileName + ".xml", invoiceNTSXML.InvoiceXMLSign, Encoding.UTF8);
@@ -798,7 +797,7 @@ namespace DownloadCALVENIXInvoices
                                         //Tải file Pdf
 
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A"))
-                                            GetDataInvoiceSales(invoiceSale, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceSales(invoiceSale, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7");
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDF = false;
@@ -809,7 +808,7 @@ namespace DownloadCALVENIXInvoices
                                         //Tải file Pdf
 
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A"))
-                                            GetDataInvoiceSales(invoiceSale, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceSales(invoiceSale, crmServerId, viewInvoiceService);
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
                                         _checkPDFConvert = false;
@@ -818,7 +817,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceSalesXML invoiceSaleXML = ControllerInvoice.GetListInvoiceSalesXML(pCompanyId, invoiceSale.InvoiceSaleId);
+                                        ListInvoiceSalesXML invoiceSaleXML = ControllerInvoice.GetListInvoiceSalesXML(crmServerId, invoiceSale.InvoiceSaleId);
                                         // The signed XML is preferred, with a fallback to the
                                         // unsigned XML when there is no signature.
                                         if (invoiceSaleXML.InvoiceXMLSign != null)
@@ -854,7 +853,7 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDF = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A"))
-                                            GetDataInvoiceSales(invoiceSale, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceSales(invoiceSale, crmServerId, viewInvoiceService);
 
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7");
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
@@ -865,7 +864,7 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDFConvert = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A"))
-                                            GetDataInvoiceSales(invoiceSale, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceSales(invoiceSale, crmServerId, viewInvoiceService);
 
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
@@ -875,7 +874,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceSalesXML invoiceSaleXML = ControllerInvoice.GetListInvoiceSalesXML(pCompanyId, invoiceSale.InvoiceSaleId);
+                                        ListInvoiceSalesXML invoiceSaleXML = ControllerInvoice.GetListInvoiceSalesXML(crmServerId, invoiceSale.InvoiceSaleId);
                                         if (invoiceSaleXML.InvoiceXMLSign != null)
                                         {
                                             File.WriteAllText(buttonEdit_Path.Text + "\\" + fileName + ".xml", invoiceSaleXML.InvoiceXMLSign, Encoding.UTF8);
@@ -911,7 +910,7 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDF = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A"))
-                                            GetDataInvoiceSales(invoiceSale, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceSales(invoiceSale, crmServerId, viewInvoiceService);
 
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7");
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
@@ -922,7 +921,7 @@ namespace DownloadCALVENIXInvoices
                                         _checkPDFConvert = true;
                                         //Tải file Pdf
                                         if (viewInvoiceService.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A"))
-                                            GetDataInvoiceSales(invoiceSale, pCompanyId, viewInvoiceService);
+                                            GetDataInvoiceSales(invoiceSale, crmServerId, viewInvoiceService);
 
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                                         report.ExportToPdf(buttonEdit_Path.Text + "\\" + fileName + ".pdf");
@@ -932,7 +931,7 @@ namespace DownloadCALVENIXInvoices
                                     {
                                         string fileName = "HoaDon-" + invoiceSale.sellerTaxCode.ToString() + "-" + invoiceSale.TemplateCode.Replace("/", "-") + "-" + invoiceSale.InvoiceSeries.Replace("/", "-") + "-" + invoiceSale.InvoiceNumber.Value.ToString("D7");
                                         //Tải file XML
-                                        ListInvoiceSalesXML invoiceSaleXML = ControllerInvoice.GetListInvoiceSalesXML(pCompanyId, invoiceSale.InvoiceSaleId);
+                                        ListInvoiceSalesXML invoiceSaleXML = ControllerInvoice.GetListInvoiceSalesXML(crmServerId, invoiceSale.InvoiceSaleId);
                                         if (invoiceSaleXML.InvoiceXMLSign != null)
                                         {
                                             File.WriteAllText(buttonEdit_Path.Text + "\\" + fileName + ".xml", invoiceSaleXML.InvoiceXMLSign, Encoding.UTF8);

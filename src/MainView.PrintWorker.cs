@@ -105,12 +105,12 @@ namespace DownloadCALVENIXInvoices
             Thread.Sleep(5);
             // Both selection values are captured once. Every fetch and print call in this run uses
             // the same service, even if the combo boxes change mid-run.
-            Guid name = _comboxSelectValue;
-            Guid val = _comboxServiceSelectValue;
+            Guid crmServerId = _comboxSelectValue;
+            Guid crmServiceId = _comboxServiceSelectValue;
             // The service record's InvoiceTypeId selects which list types, fetch calls and data
             // builders are used below. InvoiceTypeId is dereferenced with .Value, so a record
             // without a type throws before any branch runs, and nothing here catches it.
-            var crmsv = ControllerInvoice.GetCRMService(name, val);
+            var crmsv = ControllerInvoice.GetCRMService(crmServerId, crmServiceId);
             // These three type ids share one fetch path (the "One" lists). They differ only in
             // which GetDataInvoiceOne* builder fills the report.
             if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935") || crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD") || crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8"))
@@ -226,9 +226,9 @@ namespace DownloadCALVENIXInvoices
                             // because the shared report field is filled by this call. If the type
                             // matches none of the three ids, the report from the previous invoice
                             // would be printed again.
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, crmServerId, crmsv);
                             // This name matches the progress label, so the printed document is
                             // identifiable by seller, template, series and number.
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
@@ -245,9 +245,9 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, crmServerId, crmsv);
                             // The -ChuyenDoi suffix separates the converted copy's document name
                             // from the original's name for the same invoice.
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
@@ -281,9 +281,9 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdf.Checked)
                         {
                             _checkPDF = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -293,9 +293,9 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -325,9 +325,9 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdf.Checked)
                         {
                             _checkPDF = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -337,9 +337,9 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, name, crmsv);
-                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("53E98E5C-6428-4EAE-8293-077FCA83D935")) GetDataInvoiceOne(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("4C4AD69A-EC44-4060-97DC-081EB903F3CD")) GetDataInvoiceOneDuoc(item, crmServerId, crmsv);
+                            else if (crmsv.InvoiceTypeId.Value == Guid.Parse("521D0336-1C64-4EE4-B0B3-01138B6E1FF8")) GetDataInvoiceOneMayBay(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -449,7 +449,7 @@ namespace DownloadCALVENIXInvoices
                             _checkPDF = true;
                             // This repeats the branch's own type check, so it is always true at
                             // this point. The builder therefore runs for every printed output.
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -459,7 +459,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -487,7 +487,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdf.Checked)
                         {
                             _checkPDF = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -497,7 +497,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -527,7 +527,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdf.Checked)
                         {
                             _checkPDF = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -537,7 +537,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("A25276FF-A474-4072-AAB3-0AE1F800B3C9")) GetDataInvoiceNTS(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -635,7 +635,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdf.Checked)
                         {
                             _checkPDF = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -645,7 +645,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -673,7 +673,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdf.Checked)
                         {
                             _checkPDF = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -683,7 +683,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -711,7 +711,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdf.Checked)
                         {
                             _checkPDF = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7");
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();
@@ -721,7 +721,7 @@ namespace DownloadCALVENIXInvoices
                         if (checkEdit_DownloadPdfConvert.Checked)
                         {
                             _checkPDFConvert = true;
-                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, name, crmsv);
+                            if (crmsv.InvoiceTypeId.Value == Guid.Parse("FCD1C345-335D-405D-9F16-BC787FEEF02A")) GetDataInvoiceSales(item, crmServerId, crmsv);
                             report.Name = "HoaDon-" + item.sellerTaxCode.ToString() + "-" + item.TemplateCode.Replace("/", "-") + "-" + item.InvoiceSeries.Replace("/", "-") + "-" + item.InvoiceNumber.Value.ToString("D7") + "-ChuyenDoi";
                             report.PrintingSystem.StartPrint += new DevExpress.XtraPrinting.PrintDocumentEventHandler(PrintingSystem_StartPrint);
                             report.Print();

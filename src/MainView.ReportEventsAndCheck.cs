@@ -246,12 +246,8 @@ namespace DownloadCALVENIXInvoices
                 {
                     Thread.Sleep(5);
                     worker.ReportProgress((int)e.Argument, "Đang kiểm tra thông tin tài khoản");
-                    Guid typeAccount = _comboxSelectValue;
-                    
                     String result = string.Empty;
-                    var result1 = SecurityMembership.ValidateUser(typeAccount, textEdit_MST.Text.Trim(), textEdit_Password.Text, out result);
-
-                    _usernameparent = result1;
+                    _usernameparent = SecurityMembership.ValidateUser(_comboxSelectValue, textEdit_MST.Text.Trim(), textEdit_Password.Text, out result);
                     // Only the exact string "OK" counts as success, and success fixes the per-run
                     // download limit at 1000. Any unrecognized result is reported as "no such
                     // account".
