@@ -88,7 +88,7 @@ namespace DownloadCALVENIXInvoices.Controller
                 // Only AdjustmentType 7 is excluded in the database query. The second exclusion
                 // runs in memory on the loaded rows, so those rows are still read from the
                 // database.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                        i.isSign == true &&
                        i.InvoiceSeries == InvoiceSeries &&
                        i.TemplateCode == InvoiceTemplate &&
@@ -101,14 +101,11 @@ namespace DownloadCALVENIXInvoices.Controller
                 // Drops rows that are AdjustmentType 3 with PassiveInvoice true. A type-3 row
                 // whose PassiveInvoice is false or null stays in the list. Re-sorting keeps the
                 // InvoiceNumber order.
-                var InvoiceSales1 = InvoiceSales
+                // Never null. When nothing matches, the list is empty.
+                return invoices
                  .Where(i =>
                     !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                  ).OrderBy(i => i.InvoiceNumber).ToList();
-
-
-                // Never null. When nothing matches, the list is empty.
-                return InvoiceSales1;
             }
 
         }
@@ -123,7 +120,7 @@ namespace DownloadCALVENIXInvoices.Controller
             {
                 // The isSign, series, template, seller, buyer and inclusive number-range filters
                 // run in the database. The type-3 passive exclusion runs afterwards in memory.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                        i.isSign == true &&
                        i.InvoiceSeries == InvoiceSeries &&
                        i.TemplateCode == InvoiceTemplate &&
@@ -136,14 +133,11 @@ namespace DownloadCALVENIXInvoices.Controller
                      .ToList();
                 // Removes AdjustmentType 3 with PassiveInvoice true, so this list and
                 // GetListInvoiceOneToNumberBuyerTaxcodeHuy do not share rows.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber, and empty rather than null when nothing matches.
+                return invoices
                  .Where(i =>
                     !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                  ).OrderBy(i => i.InvoiceNumber).ToList();
-
-
-                // Ordered by InvoiceNumber, and empty rather than null when nothing matches.
-                return InvoiceSales1;
             }
 
         }
@@ -159,7 +153,7 @@ namespace DownloadCALVENIXInvoices.Controller
             {
                 // The whole filter, including the type 7 or passive type 3 condition, is
                 // translated to SQL. No in-memory step follows.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                      i.isSign == true &&
                       i.InvoiceSeries == InvoiceSeries &&
                       i.TemplateCode == InvoiceTemplate &&
@@ -173,7 +167,7 @@ namespace DownloadCALVENIXInvoices.Controller
                       .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
             }
         }
 
@@ -187,7 +181,7 @@ namespace DownloadCALVENIXInvoices.Controller
             {
                 // Keep this condition the exact negation of the HoanTat pair. Otherwise a row
                 // could appear in both lists or in neither.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                            i.isSign == true &&
                            i.InvoiceSeries == InvoiceSeries &&
                            i.TemplateCode == InvoiceTemplate &&
@@ -202,7 +196,7 @@ namespace DownloadCALVENIXInvoices.Controller
                            .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
             }
         }
 
@@ -217,7 +211,7 @@ namespace DownloadCALVENIXInvoices.Controller
                 // TruncateTime removes the time on both sides, so the whole last day is included.
                 // For example, a "to" value of day 10 at 08:00 still matches an invoice created on
                 // day 10 at 23:59. A "from" value with a time still includes the whole first day.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                            i.isSign == true && i.InvoiceSeries == InvoiceSeries &&
                             i.TemplateCode == InvoiceTemplate && i.sellerTaxCode == sellerTaxCode &&
                            (DbFunctions.TruncateTime(i.DateCreate) >= DbFunctions.TruncateTime(_datetimefom)
@@ -225,12 +219,11 @@ namespace DownloadCALVENIXInvoices.Controller
                    ).OrderBy(i => i.InvoiceNumber).ToList();
                 // In-memory removal of AdjustmentType 3 with PassiveInvoice true, as in the
                 // number-range version.
-                var InvoiceSales1 = InvoiceSales
+                // The result is ordered by invoice number, not by creation date.
+                return invoices
                 .Where(i =>
                      !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                   ).OrderBy(i => i.InvoiceNumber).ToList();
-                // The result is ordered by invoice number, not by creation date.
-                return InvoiceSales1;
             }
         }
 
@@ -243,7 +236,7 @@ namespace DownloadCALVENIXInvoices.Controller
             {
                 // Day-level inclusive bounds on DateCreate. If _datetimefom is after _datetimeto,
                 // the result is empty.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                            i.isSign == true && i.InvoiceSeries == InvoiceSeries &&
                             i.TemplateCode == InvoiceTemplate && i.sellerTaxCode == sellerTaxCode &&
                             i.BuyerTaxCode == buyerTaxCode &&
@@ -251,12 +244,11 @@ namespace DownloadCALVENIXInvoices.Controller
                            && DbFunctions.TruncateTime(i.DateCreate) <= DbFunctions.TruncateTime(_datetimeto)) && (i.AdjustmentType != 7)
                    ).OrderBy(i => i.InvoiceNumber).ToList();
                 // Same in-memory exclusion as the other HoanTat lists.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber, empty when nothing matches.
+                return invoices
                 .Where(i =>
                      !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                   ).OrderBy(i => i.InvoiceNumber).ToList();
-                // Ordered by InvoiceNumber, empty when nothing matches.
-                return InvoiceSales1;
             }
         }
 
@@ -270,7 +262,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // DateCreate is compared by day, so both end days are included in full.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                      i.isSign == true &&
                       i.InvoiceSeries == InvoiceSeries &&
                       i.TemplateCode == InvoiceTemplate &&
@@ -284,7 +276,7 @@ namespace DownloadCALVENIXInvoices.Controller
                       .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
             }
         }
 
@@ -298,7 +290,7 @@ namespace DownloadCALVENIXInvoices.Controller
                 // Everything, including the day truncation, is evaluated in SQL through
                 // DbFunctions.TruncateTime. That function cannot run in memory, which is why these
                 // date filters must stay in the database query.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                            i.isSign == true &&
                             i.InvoiceSeries == InvoiceSeries &&
                             i.TemplateCode == InvoiceTemplate &&
@@ -313,7 +305,7 @@ namespace DownloadCALVENIXInvoices.Controller
                            .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
             }
         }
 
@@ -326,7 +318,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // The issue date is compared by calendar day, with both ends inclusive.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                         i.isSign == true &&
                         i.InvoiceSeries == InvoiceSeries &&
                         i.TemplateCode == InvoiceTemplate &&
@@ -336,12 +328,11 @@ namespace DownloadCALVENIXInvoices.Controller
                         (i.AdjustmentType != 7)
                     ).OrderBy(i => i.InvoiceNumber).ToList();
                 // In-memory removal of AdjustmentType 3 with PassiveInvoice true.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber.
+                return invoices
                .Where(i =>
                     !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                  ).OrderBy(i => i.InvoiceNumber).ToList();
-                // Ordered by InvoiceNumber.
-                return InvoiceSales1;
 
             }
         }
@@ -354,7 +345,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // Series, template, seller and buyer must all match exactly.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                         i.isSign == true &&
                         i.InvoiceSeries == InvoiceSeries &&
                         i.TemplateCode == InvoiceTemplate &&
@@ -365,12 +356,11 @@ namespace DownloadCALVENIXInvoices.Controller
                         (i.AdjustmentType != 7)
                     ).OrderBy(i => i.InvoiceNumber).ToList();
                 // Same in-memory exclusion as the other HoanTat lists.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber.
+                return invoices
                .Where(i =>
                     !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                  ).OrderBy(i => i.InvoiceNumber).ToList();
-                // Ordered by InvoiceNumber.
-                return InvoiceSales1;
 
             }
         }
@@ -384,7 +374,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // Issue date compared by day. The type 7 or passive type 3 condition runs in SQL.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                      i.isSign == true &&
                       i.InvoiceSeries == InvoiceSeries &&
                       i.TemplateCode == InvoiceTemplate &&
@@ -398,7 +388,7 @@ namespace DownloadCALVENIXInvoices.Controller
                       .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
             }
         }
 
@@ -410,7 +400,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // The whole condition is translated to SQL.
-                var InvoiceSales = model.ListInvoiceGTGTOnes.Where(i =>
+                var invoices = model.ListInvoiceGTGTOnes.Where(i =>
                            i.isSign == true &&
                             i.InvoiceSeries == InvoiceSeries &&
                             i.TemplateCode == InvoiceTemplate &&
@@ -425,7 +415,7 @@ namespace DownloadCALVENIXInvoices.Controller
                            .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
             }
         }
         #endregion
@@ -441,20 +431,18 @@ namespace DownloadCALVENIXInvoices.Controller
             {
                 // Excludes AdjustmentType 7 in the database. The passive type-3 exclusion follows
                 // in memory.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                         i.isSign == true && i.InvoiceSeries == InvoiceSeries
                         && i.TemplateCode == InvoiceTemplate && i.sellerTaxCode == sellerTaxCode &&
                         i.InvoiceNumber >= fromNumber && i.InvoiceNumber <= toNumber && (i.AdjustmentType != 7)
                    ).OrderBy(i => i.InvoiceNumber).ToList();
                 // Drops AdjustmentType 3 with PassiveInvoice true. Rows where PassiveInvoice is
                 // false or null stay.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber.
+                return invoices
                    .Where(i =>
                         !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                     ).OrderBy(i => i.InvoiceNumber).ToList();
-
-                // Ordered by InvoiceNumber.
-                return InvoiceSales1;
 
             }
         }
@@ -467,20 +455,18 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // Both number bounds are inclusive.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                         i.isSign == true && i.InvoiceSeries == InvoiceSeries
                         && i.TemplateCode == InvoiceTemplate && i.sellerTaxCode == sellerTaxCode &&
                         i.BuyerTaxCode == buyerTaxCode &&
                         i.InvoiceNumber >= fromNumber && i.InvoiceNumber <= toNumber && (i.AdjustmentType != 7)
                    ).OrderBy(i => i.InvoiceNumber).ToList();
                 // Same in-memory exclusion.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber.
+                return invoices
                    .Where(i =>
                         !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                     ).OrderBy(i => i.InvoiceNumber).ToList();
-
-                // Ordered by InvoiceNumber.
-                return InvoiceSales1;
 
             }
         }
@@ -494,7 +480,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // A single SQL query with no in-memory step.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                     i.isSign == true && i.InvoiceSeries == InvoiceSeries
                     && i.TemplateCode == InvoiceTemplate && i.sellerTaxCode == sellerTaxCode &&
                     i.InvoiceNumber >= fromNumber && i.InvoiceNumber <= toNumber &&
@@ -508,7 +494,7 @@ namespace DownloadCALVENIXInvoices.Controller
                     .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
 
             }
         }
@@ -522,7 +508,7 @@ namespace DownloadCALVENIXInvoices.Controller
             {
                 // Must stay the negation of the HoanTat condition so the two lists never share a
                 // row.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                         i.isSign == true && i.InvoiceSeries == InvoiceSeries
                         && i.TemplateCode == InvoiceTemplate && i.sellerTaxCode == sellerTaxCode &&
                         i.BuyerTaxCode == buyerTaxCode &&
@@ -537,7 +523,7 @@ namespace DownloadCALVENIXInvoices.Controller
                     .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
 
             }
         }
@@ -550,19 +536,18 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // TruncateTime makes the comparison by calendar day on both sides.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                       i.isSign == true && i.InvoiceSeries == InvoiceSeries
                       && i.TemplateCode == InvoiceTemplate && i.sellerTaxCode == sellerTaxCode &&
                       (DbFunctions.TruncateTime(i.DateCreate) >= DbFunctions.TruncateTime(_datetimefom)
                       && DbFunctions.TruncateTime(i.DateCreate) <= DbFunctions.TruncateTime(_datetimeto)) && (i.AdjustmentType != 7)
                   ).OrderBy(i => i.InvoiceNumber).ToList();
                 // In-memory removal of AdjustmentType 3 with PassiveInvoice true.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber.
+                return invoices
                       .Where(i =>
                            !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                        ).OrderBy(i => i.InvoiceNumber).ToList();
-                // Ordered by InvoiceNumber.
-                return InvoiceSales1;
 
             }
         }
@@ -575,7 +560,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // DateCreate is compared by day, and both end days are included.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                       i.isSign == true && i.InvoiceSeries == InvoiceSeries
                       && i.TemplateCode == InvoiceTemplate && i.sellerTaxCode == sellerTaxCode &&
                       i.BuyerTaxCode == buyerTaxCode &&
@@ -583,12 +568,11 @@ namespace DownloadCALVENIXInvoices.Controller
                       && DbFunctions.TruncateTime(i.DateCreate) <= DbFunctions.TruncateTime(_datetimeto)) && (i.AdjustmentType != 7)
                   ).OrderBy(i => i.InvoiceNumber).ToList();
                 // Same in-memory exclusion.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber.
+                return invoices
                       .Where(i =>
                            !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                        ).OrderBy(i => i.InvoiceNumber).ToList();
-                // Ordered by InvoiceNumber.
-                return InvoiceSales1;
 
             }
         }
@@ -601,7 +585,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // The full condition runs in SQL.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                      i.isSign == true &&
                       i.InvoiceSeries == InvoiceSeries &&
                       i.TemplateCode == InvoiceTemplate &&
@@ -615,7 +599,7 @@ namespace DownloadCALVENIXInvoices.Controller
                       .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
 
             }
         }
@@ -628,7 +612,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // Day-level DateCreate bounds, with type 7 or passive type 3.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                      i.isSign == true &&
                       i.InvoiceSeries == InvoiceSeries &&
                       i.TemplateCode == InvoiceTemplate &&
@@ -643,7 +627,7 @@ namespace DownloadCALVENIXInvoices.Controller
                       .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
 
             }
         }
@@ -656,7 +640,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // The issue date is truncated to the day before comparing.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                         i.isSign == true &&
                         i.InvoiceSeries == InvoiceSeries &&
                         i.TemplateCode == InvoiceTemplate &&
@@ -666,13 +650,11 @@ namespace DownloadCALVENIXInvoices.Controller
                         (i.AdjustmentType != 7)
                     ).OrderBy(i => i.InvoiceNumber).ToList();
                 // In-memory removal of AdjustmentType 3 with PassiveInvoice true.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber.
+                return invoices
                   .Where(i =>
                        !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                    ).OrderBy(i => i.InvoiceNumber).ToList();
-
-                // Ordered by InvoiceNumber.
-                return InvoiceSales1;
 
             }
         }
@@ -684,7 +666,7 @@ namespace DownloadCALVENIXInvoices.Controller
         {
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                         i.isSign == true &&
                         i.InvoiceSeries == InvoiceSeries &&
                         i.TemplateCode == InvoiceTemplate &&
@@ -696,12 +678,11 @@ namespace DownloadCALVENIXInvoices.Controller
                     ).OrderBy(i => i.InvoiceNumber).ToList();
 
                 // Same in-memory exclusion as the other HoanTat lists.
-                var InvoiceSales1 = InvoiceSales
+                // Ordered by InvoiceNumber.
+                return invoices
                  .Where(i =>
                       !(i.AdjustmentType == 3 && i.PassiveInvoice == true)
                   ).OrderBy(i => i.InvoiceNumber).ToList();
-                // Ordered by InvoiceNumber.
-                return InvoiceSales1;
 
             }
         }
@@ -714,7 +695,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // The full condition runs in SQL, with the issue date compared by day.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                      i.isSign == true &&
                       i.InvoiceSeries == InvoiceSeries &&
                       i.TemplateCode == InvoiceTemplate &&
@@ -728,7 +709,7 @@ namespace DownloadCALVENIXInvoices.Controller
                       .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
 
             }
         }
@@ -741,7 +722,7 @@ namespace DownloadCALVENIXInvoices.Controller
             using (InvoicesEntities model = new InvoicesEntities(CRMServerId))
             {
                 // Type 7 or passive type 3, within the day-truncated issue-date range.
-                var InvoiceSales = model.ListInvoiceGTGTs.Where(i =>
+                var invoices = model.ListInvoiceGTGTs.Where(i =>
                      i.isSign == true &&
                       i.InvoiceSeries == InvoiceSeries &&
                       i.TemplateCode == InvoiceTemplate &&
@@ -756,7 +737,7 @@ namespace DownloadCALVENIXInvoices.Controller
                       .ToList();
 
                 // Ordered by InvoiceNumber.
-                return InvoiceSales;
+                return invoices;
 
             }
         }
