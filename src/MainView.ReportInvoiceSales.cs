@@ -30,9 +30,9 @@ namespace DownloadCALVENIXInvoices
 			}
 			// .Value throws if CRMServiceId is null, so every invoice passed in must carry a
 			// service id.
-			Guid customerTypeId = _invoiceSales.CRMServiceId.Value;
+			Guid CRMServiceId = _invoiceSales.CRMServiceId.Value;
 			string invoicedate = _invoiceSales.InvoiceIssuedDate.ToString();
-			CRMITemplateFile templateFile = ControllerInvoice.GetCRMITemplateFile(_CRMServerId, customerTypeId);
+			CRMITemplateFile templateFile = ControllerInvoice.GetCRMITemplateFile(_CRMServerId, CRMServiceId);
 			ListInvoiceSalesXML listInvoiceSalesXML = ControllerInvoice.GetListInvoiceSalesXML(_CRMServerId, _invoiceSales.InvoiceSaleId);
 			InvoiceInfo invoiceInfo = ControllerInvoice.StringtoInvoiceInfo(listInvoiceSalesXML.InvoiceInfo);
 			List<InvoiceItemInfo> invoiceItemInfo = ControllerInvoice.ListInvoiceItemInfoJsonToList(listInvoiceSalesXML.InvoiceItemInfo);
@@ -412,8 +412,7 @@ namespace DownloadCALVENIXInvoices
 								// Without options they use "#,0.##" in the current culture, not
 								// vi-VN. For example, 1234567.5 prints as "1,234,567.5" under
 								// en-US.
-								qrCode.Text = string.Concat(new string[]
-								{
+								qrCode.Text = string.Concat(
 									"MST Người bán  : ",
 									invoiceInfo.sellerTaxCode,
 									";Mẫu số : ",
@@ -427,13 +426,11 @@ namespace DownloadCALVENIXInvoices
 									";Số tiền thuế : ",
 									string.Format(CultureInfo.CurrentCulture, InvoiceUtils.generatedecimailFotmat(Convert.ToInt32(usersCRMOption.DecimalTaxGTGT)), invoiceInfo.totalAmountVAT),
 									";Ngày : ",
-									_invoiceSales.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy")
-								});
+									_invoiceSales.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy"));
 							}
 							else
 							{
-								qrCode.Text = string.Concat(new string[]
-								{
+								qrCode.Text = string.Concat(
 									"MST Người bán  : ",
 									invoiceInfo.sellerTaxCode,
 									";Mẫu số : ",
@@ -447,14 +444,12 @@ namespace DownloadCALVENIXInvoices
 									";Số tiền thuế : ",
 									string.Format(CultureInfo.CurrentCulture, "{0:#,0.##}", invoiceInfo.totalAmountVAT),
 									";Ngày : ",
-									_invoiceSales.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy")
-								});
+									_invoiceSales.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy"));
 							}
 						}
 						else if (usersCRMOption != null)
 						{
-							qrCode.Text = string.Concat(new string[]
-							{
+							qrCode.Text = string.Concat(
 								"MST Người bán  : ",
 								invoiceInfo.sellerTaxCode,
 								";Mẫu số : ",
@@ -470,13 +465,11 @@ namespace DownloadCALVENIXInvoices
 								";Ngày : ",
 								_invoiceSales.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy"),
 								"|Mã tra cứu : ",
-								_invoiceSales.InvoiceSaleId.ToString("N").ToUpper()
-							});
+								_invoiceSales.InvoiceSaleId.ToString("N").ToUpper());
 						}
 						else
 						{
-							qrCode.Text = string.Concat(new string[]
-							{
+							qrCode.Text = string.Concat(
 								"MST Người bán  : ",
 								invoiceInfo.sellerTaxCode,
 								";Mẫu số : ",
@@ -492,8 +485,7 @@ namespace DownloadCALVENIXInvoices
 								";Ngày : ",
 								_invoiceSales.InvoiceIssuedDate.Value.ToString("dd/MM/yyyy"),
 								"|Mã tra cứu : ",
-								_invoiceSales.InvoiceSaleId.ToString("N").ToUpper()
-							});
+								_invoiceSales.InvoiceSaleId.ToString("N").ToUpper());
 						}
 					}
 					// The template's pagination break is hidden so that the detail rows flow on
@@ -503,12 +495,10 @@ namespace DownloadCALVENIXInvoices
 					{
 						pageBreak.Visible = false;
 					}
-					decimal? amount = invoiceInfo.totalDiscount;
-					decimal zero = default(decimal);
 					// A synthetic discount row is added only when the invoice-level discount is
 					// above zero and no line carries its own discount, so a discount is never
 					// listed twice. A null total counts as zero.
-					if ((amount.GetValueOrDefault() > zero) && !invoiceItemInfo.Where((InvoiceItemInfo i) => Convert.ToDecimal(i.discountAmount) > decimal.Zero).Any<InvoiceItemInfo>())
+					if (invoiceInfo.totalDiscount > 0 && !invoiceItemInfo.Where(i => Convert.ToDecimal(i.discountAmount) > 0).Any())
 					{
 						InvoiceItemInfo discountItem = new InvoiceItemInfo
 						{
@@ -530,9 +520,7 @@ namespace DownloadCALVENIXInvoices
 						// other costs, service fee, note. They therefore always print last.
 						invoiceItemInfo.Add(discountItem);
 					}
-					amount = invoiceInfo.totalOther;
-					zero = default(decimal);
-					if (amount.GetValueOrDefault() > zero)
+					if (invoiceInfo.totalOther > 0)
 					{
 						InvoiceItemInfo otherItem = new InvoiceItemInfo
 						{
@@ -543,9 +531,7 @@ namespace DownloadCALVENIXInvoices
 						};
 						invoiceItemInfo.Add(otherItem);
 					}
-					amount = invoiceInfo.totalService;
-					zero = default(decimal);
-					if (amount.GetValueOrDefault() > zero)
+					if (invoiceInfo.totalService > 0)
 					{
 						InvoiceItemInfo serviceItem = new InvoiceItemInfo
 						{
@@ -590,22 +576,10 @@ namespace DownloadCALVENIXInvoices
 							{
 								adjustItem.unitName = item.unitName;
 							}
-							amount = item.Quantities;
-							bool quantitiesEmpty;
-							if (amount != null)
-							{
-								amount = item.Quantities;
-								zero = default(decimal);
-								quantitiesEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								quantitiesEmpty = true;
-							}
 							// A null or zero quantity prints "/". Otherwise it is formatted with
 							// up to four decimals, e.g. 2.5 prints "2.5" and 1234 prints "1,234"
 							// under en-US.
-							if (quantitiesEmpty)
+							if (item.Quantities == 0 || item.Quantities == null)
 							{
 								adjustItem.Quantities = "/";
 							}
@@ -617,19 +591,7 @@ namespace DownloadCALVENIXInvoices
 							{
 								adjustItem.Quantities = string.Format(CultureInfo.CurrentCulture, "{0:#,0.####}", item.Quantities);
 							}
-							amount = item.unitPrice;
-							bool unitPriceEmpty;
-							if (amount != null)
-							{
-								amount = item.unitPrice;
-								zero = default(decimal);
-								unitPriceEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								unitPriceEmpty = true;
-							}
-							if (unitPriceEmpty)
+							if (item.unitPrice == 0 || item.unitPrice == null)
 							{
 								adjustItem.unitPrice = "/";
 							}
@@ -641,19 +603,7 @@ namespace DownloadCALVENIXInvoices
 							{
 								adjustItem.unitPrice = string.Format(CultureInfo.CurrentCulture, "{0:#,0.####}", item.unitPrice);
 							}
-							amount = item.vatPercentage;
-							bool vatPercentageEmpty;
-							if (amount != null)
-							{
-								amount = item.vatPercentage;
-								zero = default(decimal);
-								vatPercentageEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								vatPercentageEmpty = true;
-							}
-							if (vatPercentageEmpty)
+							if (item.vatPercentage == 0 || item.vatPercentage == null)
 							{
 								adjustItem.vatPercentage = "/";
 							}
@@ -663,19 +613,7 @@ namespace DownloadCALVENIXInvoices
 								// and always use two optional decimals.
 								adjustItem.vatPercentage = string.Format(CultureInfo.CurrentCulture, "{0:#,0.##}", item.vatPercentage);
 							}
-							amount = item.TotalAmountWithoutVat;
-							bool amountWithoutVatEmpty;
-							if (amount != null)
-							{
-								amount = item.TotalAmountWithoutVat;
-								zero = default(decimal);
-								amountWithoutVatEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								amountWithoutVatEmpty = true;
-							}
-							if (amountWithoutVatEmpty)
+							if (item.TotalAmountWithoutVat == 0 || item.TotalAmountWithoutVat == null)
 							{
 								adjustItem.TotalAmountWithoutVat = "/";
 							}
@@ -687,19 +625,7 @@ namespace DownloadCALVENIXInvoices
 							{
 								adjustItem.TotalAmountWithoutVat = string.Format(CultureInfo.CurrentCulture, "{0:#,0.##}", item.TotalAmountWithoutVat);
 							}
-							amount = item.TotalAmount;
-							bool totalAmountEmpty;
-							if (amount != null)
-							{
-								amount = item.TotalAmount;
-								zero = default(decimal);
-								totalAmountEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								totalAmountEmpty = true;
-							}
-							if (totalAmountEmpty)
+							if (item.TotalAmount == 0 || item.TotalAmount == null)
 							{
 								adjustItem.TotalAmount = "/";
 							}
@@ -711,19 +637,7 @@ namespace DownloadCALVENIXInvoices
 							{
 								adjustItem.TotalAmount = string.Format(CultureInfo.CurrentCulture, "{0:#,0.##}", item.TotalAmount);
 							}
-							amount = item.discountPercentage;
-							bool discountPercentageEmpty;
-							if (amount != null)
-							{
-								amount = item.discountPercentage;
-								zero = default(decimal);
-								discountPercentageEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								discountPercentageEmpty = true;
-							}
-							if (discountPercentageEmpty)
+							if (item.discountPercentage == 0 || item.discountPercentage == null)
 							{
 								adjustItem.discountPercentage = "/";
 							}
@@ -731,19 +645,7 @@ namespace DownloadCALVENIXInvoices
 							{
 								adjustItem.discountPercentage = string.Format(CultureInfo.CurrentCulture, "{0:#,0.##}", item.discountPercentage);
 							}
-							amount = item.discountAmount;
-							bool discountAmountEmpty;
-							if (amount != null)
-							{
-								amount = item.discountAmount;
-								zero = default(decimal);
-								discountAmountEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								discountAmountEmpty = true;
-							}
-							if (discountAmountEmpty)
+							if (item.discountAmount == 0 || item.discountAmount == null)
 							{
 								adjustItem.discountAmount = "/";
 							}
@@ -755,19 +657,7 @@ namespace DownloadCALVENIXInvoices
 							{
 								adjustItem.discountAmount = string.Format(CultureInfo.CurrentCulture, "{0:#,0.##}", item.discountAmount);
 							}
-							amount = item.vatAmount;
-							bool vatAmountEmpty;
-							if (amount != null)
-							{
-								amount = item.vatAmount;
-								zero = default(decimal);
-								vatAmountEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								vatAmountEmpty = true;
-							}
-							if (vatAmountEmpty)
+							if (item.vatAmount == 0 || item.vatAmount == null)
 							{
 								adjustItem.vatAmount = "/";
 							}
@@ -910,19 +800,7 @@ namespace DownloadCALVENIXInvoices
 						// applied.
 						if ((_invoiceSales.AdjustmentType == 5 || _invoiceSales.AdjustmentType == 9) && (_invoiceSales.StyleAdjust == 1 || _invoiceSales.StyleAdjust == 2))
 						{
-							amount = invoiceInfo.totalAmountVAT;
-							bool totalVatEmpty;
-							if (amount != null)
-							{
-								amount = invoiceInfo.totalAmountVAT;
-								zero = default(decimal);
-								totalVatEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								totalVatEmpty = true;
-							}
-							if (totalVatEmpty)
+							if (invoiceInfo.totalAmountVAT == 0 || invoiceInfo.totalAmountVAT == null)
 							{
 								totalVatLabel.Text = "/";
 							}
@@ -954,19 +832,7 @@ namespace DownloadCALVENIXInvoices
 						// The same rule applies to the amount before VAT: zero or null prints "/".
 						if ((_invoiceSales.AdjustmentType == 5 || _invoiceSales.AdjustmentType == 9) && (_invoiceSales.StyleAdjust == 1 || _invoiceSales.StyleAdjust == 2))
 						{
-							amount = invoiceInfo.totalAmountWithoutVAT;
-							bool totalWithoutVatEmpty;
-							if (amount != null)
-							{
-								amount = invoiceInfo.totalAmountWithoutVAT;
-								zero = default(decimal);
-								totalWithoutVatEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								totalWithoutVatEmpty = true;
-							}
-							if (totalWithoutVatEmpty)
+							if (invoiceInfo.totalAmountWithoutVAT == 0 || invoiceInfo.totalAmountWithoutVAT == null)
 							{
 								totalWithoutVatLabel.Text = "/";
 							}
@@ -994,19 +860,7 @@ namespace DownloadCALVENIXInvoices
 						// The same rule applies to the amount payable: zero or null prints "/".
 						if ((_invoiceSales.AdjustmentType == 5 || _invoiceSales.AdjustmentType == 9) && (_invoiceSales.StyleAdjust == 1 || _invoiceSales.StyleAdjust == 2))
 						{
-							amount = invoiceInfo.totalPay;
-							bool totalPayEmpty;
-							if (amount != null)
-							{
-								amount = invoiceInfo.totalPay;
-								zero = default(decimal);
-								totalPayEmpty = (amount.GetValueOrDefault() == zero);
-							}
-							else
-							{
-								totalPayEmpty = true;
-							}
-							if (totalPayEmpty)
+							if (invoiceInfo.totalPay == 0 || invoiceInfo.totalPay == null)
 							{
 								totalPayLabel.Text = "/";
 							}
@@ -1128,7 +982,7 @@ namespace DownloadCALVENIXInvoices
 						// FromRgb gives full opacity, so the GDI colour is an opaque blue (70, 70,
 						// 240). This line needs the WPF PresentationCore assembly.
 						System.Windows.Media.Color color = System.Windows.Media.Color.FromRgb(70, 70, 240);
-						System.Drawing.Color forePainColor = System.Drawing.Color.FromArgb((int)color.A, (int)color.R, (int)color.G, (int)color.B);
+						System.Drawing.Color forePainColor = System.Drawing.Color.FromArgb(color.A, color.R, color.G, color.B);
 						DevExpress.XtraReports.UI.XRPictureBox signPicture = (DevExpress.XtraReports.UI.XRPictureBox)this.report.FindControl("pictureBox_imageSign", true);
 						if (signPicture != null)
 						{
@@ -1192,13 +1046,11 @@ namespace DownloadCALVENIXInvoices
 							{
 								// The "UrlSearch" app setting must exist. Calling ToString on a
 								// missing entry throws.
-								lookupLabel.Text = string.Concat(new string[]
-								{
+								lookupLabel.Text = string.Concat(
 									"Tra cứu hóa đơn điện tử tại trang web ",
 									ConfigurationManager.AppSettings["UrlSearch"].ToString(),
 									" - MTC:",
-									_invoiceSales.InvoiceSaleId.ToString("N").ToUpper()
-								});
+									_invoiceSales.InvoiceSaleId.ToString("N").ToUpper());
 							}
 						}
 					}
