@@ -220,10 +220,10 @@ namespace DownloadCALVENIXInvoices
                     if (_Invoice.sellerEmail != "" && _Invoice.sellerEmail != null)
                     {
 
-                        var xrlbCompanyPhoneValue = (Label)report.FindControl("xrlbEmail", true);
-                        if (xrlbCompanyPhoneValue != null)
+                        var xrlbEmail = (Label)report.FindControl("xrlbEmail", true);
+                        if (xrlbEmail != null)
                         {
-                            xrlbCompanyPhoneValue.Text = _Invoice.sellerEmail;
+                            xrlbEmail.Text = _Invoice.sellerEmail;
                         }
                     }
                     if (_Invoice.sellerPhoneNumber != "" && _Invoice.sellerPhoneNumber != null)
@@ -1405,10 +1405,10 @@ namespace DownloadCALVENIXInvoices
                     {
                         var pictureBox_imageSign = (XRPictureBox)report.FindControl("pictureBox_imageSign", true);
 
-                        // WPF Color.FromRgb gives alpha 255, so color3 is an opaque (70, 70, 240)
+                        // WPF Color.FromRgb gives alpha 255, so systemColor is an opaque (70, 70, 240)
                         // for System.Drawing.
-                        var stringFriendlyColorCode = System.Windows.Media.Color.FromRgb(70, 70, 240);
-                        var color3 = System.Drawing.Color.FromArgb(stringFriendlyColorCode.A, stringFriendlyColorCode.R, stringFriendlyColorCode.G, stringFriendlyColorCode.B);
+                        var color = System.Windows.Media.Color.FromRgb(70, 70, 240);
+                        var systemColor = System.Drawing.Color.FromArgb(color.A, color.R, color.G, color.B);
                         // The signature block is filled only when the invoice is flagged signed
                         // and a signed XML exists. Otherwise the template's placeholders are left
                         // as they are.
@@ -1424,7 +1424,7 @@ namespace DownloadCALVENIXInvoices
                             {
                                 signby.Text = string.Format("Ðã được ký điện tử bởi");
                                 signby.Font = new Font("Times New Roman", 11, FontStyle.Bold);
-                                signby.ForeColor = color3;
+                                signby.ForeColor = systemColor;
                                 signby.TextAlignment = TextAlignment.MiddleCenter;
                             }
                             var signbyen = (Label)report.FindControl("signbyen", true);
@@ -1432,7 +1432,7 @@ namespace DownloadCALVENIXInvoices
                             {
                                 signbyen.Text = string.Format("(Signed digitally by)");
                                 signbyen.Font = new Font("Times New Roman", 9, FontStyle.Bold | FontStyle.Italic);
-                                signbyen.ForeColor = color3;
+                                signbyen.ForeColor = systemColor;
                                 signbyen.TextAlignment = TextAlignment.MiddleCenter;
                             }
                             var CNDigitalSigntures = (Label)report.FindControl("CNDigitalSigntures", true);
@@ -1456,7 +1456,7 @@ namespace DownloadCALVENIXInvoices
                                 }
 
                                 CNDigitalSigntures.Font = new Font("Times New Roman", 11, FontStyle.Bold);
-                                CNDigitalSigntures.ForeColor = color3;
+                                CNDigitalSigntures.ForeColor = systemColor;
                                 CNDigitalSigntures.TextAlignment = TextAlignment.MiddleCenter;
 
                             }
@@ -1469,7 +1469,7 @@ namespace DownloadCALVENIXInvoices
                             {
                                 DateSign.Text = "Ký ngày: " + string.Format("{0:dd/MM/yyyy}", _SignTime);
                                 DateSign.Font = new Font("Times New Roman", 9, FontStyle.Bold);
-                                DateSign.ForeColor = color3;
+                                DateSign.ForeColor = systemColor;
                                 DateSign.TextAlignment = TextAlignment.MiddleCenter;
                             }
                             var xrMaXacThuc = (Label)report.FindControl("xrMaXacThuc", true);
@@ -1548,9 +1548,9 @@ namespace DownloadCALVENIXInvoices
                     }
                     // Rows are post-processed in _xrTableDetail_BeforePrint only when the template
                     // has an xrTableDetail table.
-                    var xrtmbtnTableBody = (XRTable)report.FindControl("xrTableDetail", true);
-                    if (xrtmbtnTableBody != null)
-                        xrtmbtnTableBody.BeforePrint += new System.Drawing.Printing.PrintEventHandler(_xrTableDetail_BeforePrint);
+                    var xrTableDetail = (XRTable)report.FindControl("xrTableDetail", true);
+                    if (xrTableDetail != null)
+                        xrTableDetail.BeforePrint += new System.Drawing.Printing.PrintEventHandler(_xrTableDetail_BeforePrint);
                 }
             }
         }

@@ -532,9 +532,7 @@ namespace DownloadCALVENIXInvoices
                     }
 
                     //Ví tri thứ 7			Tổng tiền chiết khấu thương mại
-                    decimal totalDiscountTemp = new decimal();
-                    totalDiscountTemp = 0;
-                    decimal? totalDiscountPrice = totalDiscountTemp;
+                    decimal? totalDiscountPrice = 0;
                     XRLabel totalServiceCoVAT = (XRLabel)report.FindControl("totalServiceCoVAT", true);
                     if (totalServiceCoVAT != null)
                     {
@@ -921,7 +919,7 @@ namespace DownloadCALVENIXInvoices
 
                     //ten hang hoa , dich vu
                     XRTableCell xrTableCellProduction = (XRTableCell)report.FindControl("xrTableCellProduction", true);
-                    ((XRLabel)xrTableCellProduction).Multiline = true;
+                    xrTableCellProduction.Multiline = true;
                     xrTableCellProduction.DataBindings.AddRange(new XRBinding[] {
                             new XRBinding("Text", null, "itemName") });
 
@@ -1344,11 +1342,11 @@ namespace DownloadCALVENIXInvoices
                             // This can't be null at this point, because the QR step above fills in
                             // today's date. That only holds when the template has a QrCode
                             // control; without one, a missing date throws here.
-                            DateTime dateTimes = _invoiceGTGTOne.InvoiceIssuedDate.Value;
+                            DateTime signDate = _invoiceGTGTOne.InvoiceIssuedDate.Value;
                             XRLabel xrldateTime = (XRLabel)report.FindControl("DateSign", true);
                             if (xrldateTime != null)
                             {
-                                xrldateTime.Text = "Ký ngày: " + String.Format("{0:dd/MM/yyyy}", dateTimes); ;
+                                xrldateTime.Text = "Ký ngày: " + String.Format("{0:dd/MM/yyyy}", signDate);
                                 xrldateTime.Font = new System.Drawing.Font("Times New Roman", 9F, System.Drawing.FontStyle.Bold);
                                 xrldateTime.ForeColor = systemColor;
                                 xrldateTime.TextAlignment = TextAlignment.MiddleCenter;

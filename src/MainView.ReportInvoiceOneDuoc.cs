@@ -1018,7 +1018,7 @@ namespace DownloadCALVENIXInvoices
                         System.Windows.Media.Color customColor = System.Windows.Media.Color.FromRgb(70, 70, 240);
                         // The WPF colour is converted to a System.Drawing colour, with full
                         // opacity because FromRgb sets alpha to 255.
-                        var neoColorString = System.Drawing.Color.FromArgb(customColor.A, customColor.R, customColor.G, customColor.B);
+                        var systemColor = System.Drawing.Color.FromArgb(customColor.A, customColor.R, customColor.G, customColor.B);
 
                         // Chu được ký
                         XRLabel signby = (XRLabel)report.FindControl("signby", true);
@@ -1026,7 +1026,7 @@ namespace DownloadCALVENIXInvoices
                         {
                             signby.Text = "Ðã được ký điện tử bởi";
                             signby.Font = new System.Drawing.Font("Times New Roman", 11, (System.Drawing.FontStyle.Bold));
-                            signby.ForeColor = neoColorString;
+                            signby.ForeColor = systemColor;
                             signby.TextAlignment = TextAlignment.MiddleCenter;
                         }
                         //Chu ki EN
@@ -1035,7 +1035,7 @@ namespace DownloadCALVENIXInvoices
                         {
                             signbyen.Text = "(Signed digitally by)";
                             signbyen.Font = new System.Drawing.Font("Times New Roman", 9, (System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic));
-                            signbyen.ForeColor = neoColorString;
+                            signbyen.ForeColor = systemColor;
                             signbyen.TextAlignment = TextAlignment.MiddleCenter;
                         }
                         //Ten nguoi ky
@@ -1060,19 +1060,19 @@ namespace DownloadCALVENIXInvoices
                                 }
                             }
                             CNDigitalSigntures.Font = new System.Drawing.Font("Times New Roman", 11, (System.Drawing.FontStyle.Bold));
-                            CNDigitalSigntures.ForeColor = neoColorString;
+                            CNDigitalSigntures.ForeColor = systemColor;
                             CNDigitalSigntures.TextAlignment = TextAlignment.MiddleCenter;
                         }
                         //Nguoi ky ngay thang
-                        DateTime day2 = (DateTime)_invoiceGTGTOne.InvoiceIssuedDate;
+                        DateTime signDate = (DateTime)_invoiceGTGTOne.InvoiceIssuedDate;
                         XRLabel DateSign = (XRLabel)report.FindControl("DateSign", true);
                         if (DateSign != null)
                         {
                             // The signing date shown is the issued date, not the time the
                             // signature was actually made.
-                            DateSign.Text = "Ký ngày: " + string.Format("{0:dd/MM/yyyy}", day2);
+                            DateSign.Text = "Ký ngày: " + string.Format("{0:dd/MM/yyyy}", signDate);
                             DateSign.Font = new System.Drawing.Font("Times New Roman", 9, (System.Drawing.FontStyle.Bold));
-                            DateSign.ForeColor = neoColorString;
+                            DateSign.ForeColor = systemColor;
                             DateSign.TextAlignment = TextAlignment.MiddleCenter;
                         }
                         //Ma xac thuc

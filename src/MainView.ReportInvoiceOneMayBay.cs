@@ -31,7 +31,7 @@ namespace DownloadCALVENIXInvoices
               /// </summary>
               private void GetDataInvoiceOneMayBay(ListInvoiceGTGTOne _invoiceGTGTOne,Guid _CRMServerId, CRMIService _CRMIService)
         {
-            System.Globalization.CultureInfo _cultureEnInfo = new System.Globalization.CultureInfo("vi-VN");
+            System.Globalization.CultureInfo _cultureViInfo = new System.Globalization.CultureInfo("vi-VN");
             UsersCRMOption _usersCRMOption = null;
             if (_invoiceGTGTOne.CRMOptions != null)
             {
@@ -231,10 +231,10 @@ namespace DownloadCALVENIXInvoices
                     // value, so an empty one leaves the template's text.
                     if (_invoiceInfo.sellerEmail != "" && _invoiceInfo.sellerEmail != null)
                     {
-                        XRLabel _labelCompanyAddressEmail = (XRLabel)report.FindControl("xrlbEmail", true);
-                        if (_labelCompanyAddressEmail != null)
+                        XRLabel _labelCompanyEmail = (XRLabel)report.FindControl("xrlbEmail", true);
+                        if (_labelCompanyEmail != null)
                         {
-                            _labelCompanyAddressEmail.Text = _invoiceInfo.sellerEmail;
+                            _labelCompanyEmail.Text = _invoiceInfo.sellerEmail;
                         }
                     }
                     if (_invoiceInfo.sellerPhoneNumber != "" && _invoiceInfo.sellerPhoneNumber != null)
@@ -263,12 +263,12 @@ namespace DownloadCALVENIXInvoices
                     }
                     if (_invoiceInfo.sellerBankAccount != null || _invoiceInfo.sellerBankName != null)
                     {
-                        XRLabel _labelCompanyCountValue = (XRLabel)report.FindControl("xrlbCompanyAccountValue", true);
-                        if (_labelCompanyCountValue != null)
+                        XRLabel _labelCompanyAccountValue = (XRLabel)report.FindControl("xrlbCompanyAccountValue", true);
+                        if (_labelCompanyAccountValue != null)
                         {
                             // Account and bank name are joined with one space, e.g. "0123 ABC
                             // Bank".
-                            _labelCompanyCountValue.Text =
+                            _labelCompanyAccountValue.Text =
                                 _invoiceInfo.sellerBankAccount+" "+ _invoiceInfo.sellerBankName;
                         }
                     }
@@ -278,10 +278,10 @@ namespace DownloadCALVENIXInvoices
                     {
                         if (_invoiceInfo.sellerInfoOther1 != null)
                         {
-                            XRLabel _labelSLlerInfoOther1 = (XRLabel)report.FindControl("xrlbSellerInfoOther1", true);
-                            if (_labelSLlerInfoOther1 != null)
+                            XRLabel _labelSellerInfoOther1 = (XRLabel)report.FindControl("xrlbSellerInfoOther1", true);
+                            if (_labelSellerInfoOther1 != null)
                             {
-                                _labelSLlerInfoOther1.Text =
+                                _labelSellerInfoOther1.Text =
                                     _invoiceInfo.sellerInfoOther1;
                             }
                         }
@@ -296,10 +296,10 @@ namespace DownloadCALVENIXInvoices
                     {
                         if (_invoiceInfo.sellerInfoOther2 != null)
                         {
-                            XRLabel _labelSLlerInfoOther2 = (XRLabel)report.FindControl("xrlbSellerInfoOther2", true);
-                            if (_labelSLlerInfoOther2 != null)
+                            XRLabel _labelSellerInfoOther2 = (XRLabel)report.FindControl("xrlbSellerInfoOther2", true);
+                            if (_labelSellerInfoOther2 != null)
                             {
-                                _labelSLlerInfoOther2.Text =
+                                _labelSellerInfoOther2.Text =
                                     _invoiceInfo.sellerInfoOther2;
                             }
                         }
@@ -314,10 +314,10 @@ namespace DownloadCALVENIXInvoices
                     {
                         if (_invoiceInfo.sellerInfoOther3 != null)
                         {
-                            XRLabel _labelSLlerInfoOther3 = (XRLabel)report.FindControl("xrlbSellerInfoOther3", true);
-                            if (_labelSLlerInfoOther3 != null)
+                            XRLabel _labelSellerInfoOther3 = (XRLabel)report.FindControl("xrlbSellerInfoOther3", true);
+                            if (_labelSellerInfoOther3 != null)
                             {
-                                _labelSLlerInfoOther3.Text =
+                                _labelSellerInfoOther3.Text =
                                     _invoiceInfo.sellerInfoOther3;
                             }
                         }
@@ -332,10 +332,10 @@ namespace DownloadCALVENIXInvoices
                     {
                         if (_invoiceInfo.sellerInfoOther4 != null)
                         {
-                            XRLabel _labelSLlerInfoOther4 = (XRLabel)report.FindControl("xrlbSellerInfoOther4", true);
-                            if (_labelSLlerInfoOther4 != null)
+                            XRLabel _labelSellerInfoOther4 = (XRLabel)report.FindControl("xrlbSellerInfoOther4", true);
+                            if (_labelSellerInfoOther4 != null)
                             {
-                                _labelSLlerInfoOther4.Text =
+                                _labelSellerInfoOther4.Text =
                                     _invoiceInfo.sellerInfoOther4;
                             }
                         }
@@ -1150,23 +1150,23 @@ namespace DownloadCALVENIXInvoices
                     // The page info label is required: the lookup is not null-checked, and its
                     // PrintOnPage handler supplies the page numbering.
                     _labelDisplayNumber.PrintOnPage += new DevExpress.XtraReports.UI.PrintOnPageEventHandler(_pageinfo_PrintOnPage);
-                    XRLabel _labelConvert = (XRLabel)report.FindControl("xrlNguoiChuyenDoi", true);
-                    if (_labelConvert != null)
+                    XRLabel _labelNguoiChuyenDoi = (XRLabel)report.FindControl("xrlNguoiChuyenDoi", true);
+                    if (_labelNguoiChuyenDoi != null)
                     {
                         // The plain PDF hides the converter's signature labels and the converted
                         // PDF shows them, as the worker's _checkPDF and _checkPDFConvert say.
                         if (_checkPDF == true)
+                            _labelNguoiChuyenDoi.Visible = false;
+                        if (_checkPDFConvert == true)
+                            _labelNguoiChuyenDoi.Visible = true;
+                    }
+                    XRLabel _labelConvert = (XRLabel)report.FindControl("xrlConvert", true);
+                    if (_labelConvert != null)
+                    {
+                        if (_checkPDF == true)
                             _labelConvert.Visible = false;
                         if (_checkPDFConvert == true)
                             _labelConvert.Visible = true;
-                    }
-                    XRLabel _labelKyGhiRoHo = (XRLabel)report.FindControl("xrlConvert", true);
-                    if (_labelKyGhiRoHo != null)
-                    {
-                        if (_checkPDF == true)
-                            _labelKyGhiRoHo.Visible = false;
-                        if (_checkPDFConvert == true)
-                            _labelKyGhiRoHo.Visible = true;
                     }
                     XRLabel _labelKyGhiRoHoTen = (XRLabel)report.FindControl("xrlKyGhiRoHoTen", true);
                     if (_labelKyGhiRoHoTen != null)
@@ -1226,7 +1226,7 @@ namespace DownloadCALVENIXInvoices
                         // component into a GDI+ colour for the labels.
                         System.Windows.Media.Color referenceColor = System.Windows.Media.Color.FromRgb(70, 70, 240);
 
-                        System.Drawing.Color background = System.Drawing.Color.FromArgb(referenceColor.A, referenceColor.R, referenceColor.G, referenceColor.B);
+                        System.Drawing.Color systemColor = System.Drawing.Color.FromArgb(referenceColor.A, referenceColor.R, referenceColor.G, referenceColor.B);
                         if (_xml.InvoiceXMLSign!=null)
                         {
                             if (xrPictureBox_imageSign != null)
@@ -1239,7 +1239,7 @@ namespace DownloadCALVENIXInvoices
                             {
                                 _labelSignBy.Text = "Ðã được ký điện tử bởi";
                                 _labelSignBy.Font = new System.Drawing.Font("Times New Roman", 11, System.Drawing.FontStyle.Bold);
-                                _labelSignBy.ForeColor = background;
+                                _labelSignBy.ForeColor = systemColor;
                                 _labelSignBy.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
                             }
                             XRLabel _labelSignByEn = (XRLabel)report.FindControl("signbyen", true);
@@ -1247,7 +1247,7 @@ namespace DownloadCALVENIXInvoices
                             {
                                 _labelSignByEn.Text = "(Signed digitally by)";
                                 _labelSignByEn.Font = new System.Drawing.Font("Times New Roman", 9, System.Drawing.FontStyle.Bold | System.Drawing.FontStyle.Italic);
-                                _labelSignByEn.ForeColor = background;
+                                _labelSignByEn.ForeColor = systemColor;
                                 _labelSignByEn.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
                             }
                             XRLabel _CNDigitalSigntures = (XRLabel)report.FindControl("CNDigitalSigntures", true);
@@ -1271,27 +1271,27 @@ namespace DownloadCALVENIXInvoices
                                     }
                                 }
                                 _CNDigitalSigntures.Font = new System.Drawing.Font("Times New Roman", 11, System.Drawing.FontStyle.Bold);
-                                _CNDigitalSigntures.ForeColor = background;
+                                _CNDigitalSigntures.ForeColor = systemColor;
                                 _CNDigitalSigntures.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
                             }
                             XRLabel _xrlbDateSign = (XRLabel)report.FindControl("DateSign", true);
                             // The cast cannot fail when the QR control exists, because the issue
                             // date was defaulted there; without that control a null issue date
                             // throws here.
-                            DateTime _DateCreate = (DateTime)_invoiceGTGTOne.InvoiceIssuedDate;
+                            DateTime signDate = (DateTime)_invoiceGTGTOne.InvoiceIssuedDate;
                             if (_xrlbDateSign != null)
                             {
-                                _xrlbDateSign.Text = "Ký ngày: " + String.Format("{0:dd/MM/yyyy}", _DateCreate);
+                                _xrlbDateSign.Text = "Ký ngày: " + String.Format("{0:dd/MM/yyyy}", signDate);
                                 _xrlbDateSign.Font = new System.Drawing.Font("Times New Roman", 9, System.Drawing.FontStyle.Bold);
-                                _xrlbDateSign.ForeColor = background;
+                                _xrlbDateSign.ForeColor = systemColor;
                                 _xrlbDateSign.TextAlignment = DevExpress.XtraPrinting.TextAlignment.MiddleCenter;
                             }
-                            XRLabel _xrlbxrlbMaXacThuc = (XRLabel)report.FindControl("xrMaXacThuc", true);
-                            if (_xrlbxrlbMaXacThuc != null)
+                            XRLabel _labelMaXacThuc = (XRLabel)report.FindControl("xrMaXacThuc", true);
+                            if (_labelMaXacThuc != null)
                             {
                                 // The id is appended to the template's existing text, so the
                                 // label's design-time caption acts as its prefix.
-                                _xrlbxrlbMaXacThuc.Text = _xrlbxrlbMaXacThuc.Text + _invoiceGTGTOne.InvoiceGTGTOneId.ToString("N").ToUpper();
+                                _labelMaXacThuc.Text = _labelMaXacThuc.Text + _invoiceGTGTOne.InvoiceGTGTOneId.ToString("N").ToUpper();
                             }
                         }
 
