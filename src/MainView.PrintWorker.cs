@@ -120,11 +120,11 @@ namespace DownloadCALVENIXInvoices
                     // Parses the spin editors' Text, not their Value, so the text must be a plain
                     // integer. A grouped or decimal display would make int.Parse throw outside any
                     // try block.
-                    _fromNumber = int.Parse((spinEdit_FromNumber).Text);
-                    _toNumber = int.Parse((spinEdit_ToNumber).Text);
+                    _fromNumber = int.Parse(spinEdit_FromNumber.Text);
+                    _toNumber = int.Parse(spinEdit_ToNumber.Text);
                     _invoiceSeri = _textBoxServiceSeriText;
                     _invoiceTemplate = _comboxServiceTemplateText;
-                    _sellerTaxCode = (textEdit_MST).Text;
+                    _sellerTaxCode = textEdit_MST.Text;
                     if (checkEdit_HDHoanTat.Checked)
                     {
                         // Completed and cancelled invoices are fetched independently and counted
@@ -150,7 +150,7 @@ namespace DownloadCALVENIXInvoices
                     DateTime toDate = dateEdit_ToDate.DateTime.Date.AddHours(23).AddMinutes(59).AddSeconds(59);
                     _invoiceSeri = _textBoxServiceSeriText;
                     _invoiceTemplate = _comboxServiceTemplateText;
-                    _sellerTaxCode = (textEdit_MST).Text;
+                    _sellerTaxCode = textEdit_MST.Text;
                     if (checkEdit_HDHoanTat.Checked)
                     {
                         _ListInvoiceOneHoanTat = ControllerInvoice.GetListInvoiceOneToDateExportHoanTat(_comboxSelectValue, fromDate, toDate, _invoiceTemplate, _invoiceSeri, _sellerTaxCode);
@@ -372,11 +372,11 @@ namespace DownloadCALVENIXInvoices
                 // uses the NTS lists and GetDataInvoiceNTS as the only builder.
                 if (radioGroup_SelectNumberOrDate.SelectedIndex == 0)
                 {
-                    _fromNumber = int.Parse((spinEdit_FromNumber).Text);
-                    _toNumber = int.Parse((spinEdit_ToNumber).Text);
+                    _fromNumber = int.Parse(spinEdit_FromNumber.Text);
+                    _toNumber = int.Parse(spinEdit_ToNumber.Text);
                     _invoiceSeri = _textBoxServiceSeriText;
                     _invoiceTemplate = _comboxServiceTemplateText;
-                    _sellerTaxCode = (textEdit_MST).Text;
+                    _sellerTaxCode = textEdit_MST.Text;
                     if (checkEdit_HDHoanTat.Checked)
                     {
                         // NTS fetches take the same arguments as the other types: service value,
@@ -396,7 +396,7 @@ namespace DownloadCALVENIXInvoices
                     DateTime toDate = dateEdit_ToDate.DateTime.Date.AddHours(23).AddMinutes(59).AddSeconds(59);
                     _invoiceSeri = _textBoxServiceSeriText;
                     _invoiceTemplate = _comboxServiceTemplateText;
-                    _sellerTaxCode = (textEdit_MST).Text;
+                    _sellerTaxCode = textEdit_MST.Text;
                     if (checkEdit_HDHoanTat.Checked)
                     {
                         _ListInvoiceNTSHoanTat = ControllerInvoice.GetListInvoiceNTSToDateExportHoanTat(_comboxSelectValue, fromDate, toDate, _invoiceTemplate, _invoiceSeri, _sellerTaxCode);
@@ -566,11 +566,11 @@ namespace DownloadCALVENIXInvoices
                 // the Sale lists and GetDataInvoiceSales.
                 if (radioGroup_SelectNumberOrDate.SelectedIndex == 0)
                 {
-                    _fromNumber = int.Parse((spinEdit_FromNumber).Text);
-                    _toNumber = int.Parse((spinEdit_ToNumber).Text);
+                    _fromNumber = int.Parse(spinEdit_FromNumber.Text);
+                    _toNumber = int.Parse(spinEdit_ToNumber.Text);
                     _invoiceSeri = _textBoxServiceSeriText;
                     _invoiceTemplate = _comboxServiceTemplateText;
-                    _sellerTaxCode = (textEdit_MST).Text;
+                    _sellerTaxCode = textEdit_MST.Text;
                     if (checkEdit_HDHoanTat.Checked)
                     {
                         _ListInvoiceSaleHoanTat = ControllerInvoice.GetListInvoiceSaleToNumberHoanTat(_comboxSelectValue, _fromNumber, _toNumber, _invoiceTemplate, _invoiceSeri, _sellerTaxCode);
@@ -588,7 +588,7 @@ namespace DownloadCALVENIXInvoices
                     DateTime toDate = dateEdit_ToDate.DateTime.Date.AddHours(23).AddMinutes(59).AddSeconds(59);
                     _invoiceSeri = _textBoxServiceSeriText;
                     _invoiceTemplate = _comboxServiceTemplateText;
-                    _sellerTaxCode = (textEdit_MST).Text;
+                    _sellerTaxCode = textEdit_MST.Text;
                     if (checkEdit_HDHoanTat.Checked)
                     {
                         _ListInvoiceSaleHoanTat = ControllerInvoice.GetListInvoiceSaleToDateExportHoanTat(_comboxSelectValue, fromDate, toDate, _invoiceTemplate, _invoiceSeri, _sellerTaxCode);

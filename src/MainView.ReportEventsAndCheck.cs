@@ -28,13 +28,12 @@ namespace DownloadCALVENIXInvoices
         private void _xrTableDetail_BeforePrint(object sender, System.Drawing.Printing.PrintEventArgs e)
         {
             var table = (XRTable)sender;  //ep kieu de su dung thay vi su dung sender
-            int rows = table.Rows.Count;
             XRLabel sodong = (XRLabel)this.report.FindControl("xrlbSoDong", true);
             if (sodong != null)
             {
                 // Lines are counted only while the running total is below the target. Once it is
                 // reached, later rows add nothing, and the padding count below cannot go negative
-                // because of the check at 72.
+                // because of the sl > 0 check below.
                 if (linenumber < int.Parse(sodong.Text))
                 {
                     foreach (XRTableRow row in table.Rows)
@@ -87,30 +86,30 @@ namespace DownloadCALVENIXInvoices
                     {
                         for (int i = 0; i < sl; i++)
                         {
-                            table.InsertRowBelow(table.Rows[(table.Rows.Count) - 1]);
-                            table.Rows[(table.Rows.Count) - 1].Cells[0].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
-                            table.Rows[(table.Rows.Count) - 1].Cells[0].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
-                            table.Rows[(table.Rows.Count) - 1].Cells[1].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
-                            table.Rows[(table.Rows.Count) - 1].Cells[1].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
-                            table.Rows[(table.Rows.Count) - 1].Cells[2].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
-                            table.Rows[(table.Rows.Count) - 1].Cells[2].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
-                            table.Rows[(table.Rows.Count) - 1].Cells[3].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
-                            table.Rows[(table.Rows.Count) - 1].Cells[3].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
-                            table.Rows[(table.Rows.Count) - 1].Cells[4].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
-                            table.Rows[(table.Rows.Count) - 1].Cells[4].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
-                            table.Rows[(table.Rows.Count) - 1].Cells[5].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
-                            table.Rows[(table.Rows.Count) - 1].Cells[5].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
+                            table.InsertRowBelow(table.Rows[table.Rows.Count - 1]);
+                            table.Rows[table.Rows.Count - 1].Cells[0].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
+                            table.Rows[table.Rows.Count - 1].Cells[0].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
+                            table.Rows[table.Rows.Count - 1].Cells[1].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
+                            table.Rows[table.Rows.Count - 1].Cells[1].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
+                            table.Rows[table.Rows.Count - 1].Cells[2].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
+                            table.Rows[table.Rows.Count - 1].Cells[2].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
+                            table.Rows[table.Rows.Count - 1].Cells[3].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
+                            table.Rows[table.Rows.Count - 1].Cells[3].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
+                            table.Rows[table.Rows.Count - 1].Cells[4].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
+                            table.Rows[table.Rows.Count - 1].Cells[4].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
+                            table.Rows[table.Rows.Count - 1].Cells[5].Borders = DevExpress.XtraPrinting.BorderSide.Bottom;
+                            table.Rows[table.Rows.Count - 1].Cells[5].BorderDashStyle = DevExpress.XtraPrinting.BorderDashStyle.Dot;
                         }
                         
                     }
                     // The final row loses all borders, so no dotted line sits directly above
                     // whatever follows the table. This holds even when no padding rows were added.
-                    table.Rows[(table.Rows.Count) - 1].Cells[0].Borders = DevExpress.XtraPrinting.BorderSide.None;
-                    table.Rows[(table.Rows.Count) - 1].Cells[1].Borders = DevExpress.XtraPrinting.BorderSide.None;
-                    table.Rows[(table.Rows.Count) - 1].Cells[2].Borders = DevExpress.XtraPrinting.BorderSide.None;
-                    table.Rows[(table.Rows.Count) - 1].Cells[3].Borders = DevExpress.XtraPrinting.BorderSide.None;
-                    table.Rows[(table.Rows.Count) - 1].Cells[4].Borders = DevExpress.XtraPrinting.BorderSide.None;
-                    table.Rows[(table.Rows.Count) - 1].Cells[5].Borders = DevExpress.XtraPrinting.BorderSide.None;
+                    table.Rows[table.Rows.Count - 1].Cells[0].Borders = DevExpress.XtraPrinting.BorderSide.None;
+                    table.Rows[table.Rows.Count - 1].Cells[1].Borders = DevExpress.XtraPrinting.BorderSide.None;
+                    table.Rows[table.Rows.Count - 1].Cells[2].Borders = DevExpress.XtraPrinting.BorderSide.None;
+                    table.Rows[table.Rows.Count - 1].Cells[3].Borders = DevExpress.XtraPrinting.BorderSide.None;
+                    table.Rows[table.Rows.Count - 1].Cells[4].Borders = DevExpress.XtraPrinting.BorderSide.None;
+                    table.Rows[table.Rows.Count - 1].Cells[5].Borders = DevExpress.XtraPrinting.BorderSide.None;
                     // These counters are reset so the next invoice in the same print run starts
                     // counting from the first item again.
                     CountItem = 0;
@@ -195,8 +194,7 @@ namespace DownloadCALVENIXInvoices
             xtraTabControl_Infomation.Enabled = true;
             xtraTabControl_Action.Enabled = false;
             label_AmountNumberDownload.Text = "";
-            // {0} here is an interpolated literal zero, so the label reads as a quota of 0.
-            label_ViewInforAmountNumber.Text = $@"Số lượng tải/in hóa đơn {0}/lần";
+            label_ViewInforAmountNumber.Text = "Số lượng tải/in hóa đơn 0/lần";
             label_CompanyName.Text = "TÊN CÔNG TY";
             spinEdit_FromNumber.Text = "1";
             spinEdit_ToNumber.Text = "1";
@@ -331,7 +329,7 @@ namespace DownloadCALVENIXInvoices
             {
                 xtraTabControl_Infomation.Enabled = false;
                 xtraTabControl_Action.Enabled = true;
-                label_AmountNumberDownload.Text = AmountNumberDownload.ToString();
+                label_AmountNumberDownload.Text = AmountNumberDownload;
                 label_ViewInforAmountNumber.Text = $@"Số lượng tải hóa đơn {AmountNumberDownload}/lần";
                 // This path relies on ValidateUser having returned a non-null user when the result
                 // was "OK".

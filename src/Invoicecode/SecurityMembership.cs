@@ -19,14 +19,14 @@ namespace DownloadCALVENIXInvoices.Invoicecode
             {
                 UsersCRMCustomer userCRMCustomer = null;
                 userCRMCustomer = invoiceEntities.UsersCRMCustomers.FirstOrDefault(Usr => Usr.UserName == user);
-                if (userCRMCustomer == null) { status = "no_user"; return null; }
+                if (userCRMCustomer == null) { status = nameof(AccountCode.no_user); return null; }
 
                 // The lock is checked before the password, so a correct password does not reset
                 // the counter of a locked account.
-                if (userCRMCustomer.IsLockedOut) { status = "user_is_lock"; return null; }
+                if (userCRMCustomer.IsLockedOut) { status = nameof(AccountCode.user_is_lock); return null; }
 
                 // A null Active value counts as not active.
-                if (userCRMCustomer.Active != true) { status = "user_is_active"; return null; }
+                if (userCRMCustomer.Active != true) { status = nameof(AccountCode.user_is_active); return null; }
 
                 string pwdFromDb = userCRMCustomer.Password;
                 // A user with no stored password always counts as a failed attempt.
