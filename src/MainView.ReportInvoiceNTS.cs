@@ -1493,8 +1493,8 @@ namespace DownloadCALVENIXInvoices
                             xrInvoiceDesc.Text = _invoiceGTGTs.additionalReferenceDesc;
                             if (_invoiceGTGTs.AdjustmentType == 3)
                             {
-                                Entity.ListInvoiceGTGT _ListInvoiceGTGTs = ControllerInvoice.GetInvoiceHasOriginalInvoiceNTSReplaceIdPassive(_CRMServerId, _invoiceGTGTs.InvoiceGTGTId);
-                                if (_ListInvoiceGTGTs != null)
+                                Entity.ListInvoiceGTGT _invoiceGTGTReplace = ControllerInvoice.GetInvoiceHasOriginalInvoiceNTSReplaceIdPassive(_CRMServerId, _invoiceGTGTs.InvoiceGTGTId);
+                                if (_invoiceGTGTReplace != null)
                                 {
                                     // InvoiceSeries must be at least 7 characters long, or
                                     // Substring throws ArgumentOutOfRangeException. The first
@@ -1502,15 +1502,15 @@ namespace DownloadCALVENIXInvoices
                                     // as the series; for "ABCDEFG" that is "A" and "BCDEFG".
                                     // InvoiceNumber must have a value. A null DateCreate formats
                                     // as empty text, which gives ", ngày //".
-                                    xrInvoiceDesc.Text = "Thay thế cho hóa đơn ký hiệu mẫu số: " + _ListInvoiceGTGTs.InvoiceSeries.Substring(0, 1) + ", ký hiệu hóa đơn " + _ListInvoiceGTGTs.InvoiceSeries.Substring(1, 6) + ", số hóa đơn " + _ListInvoiceGTGTs.InvoiceNumber.Value.ToString("D7") + string.Format(", ngày {0:dd}/{0:MM}/{0:yyyy}", _ListInvoiceGTGTs.DateCreate);
+                                    xrInvoiceDesc.Text = "Thay thế cho hóa đơn ký hiệu mẫu số: " + _invoiceGTGTReplace.InvoiceSeries.Substring(0, 1) + ", ký hiệu hóa đơn " + _invoiceGTGTReplace.InvoiceSeries.Substring(1, 6) + ", số hóa đơn " + _invoiceGTGTReplace.InvoiceNumber.Value.ToString("D7") + string.Format(", ngày {0:dd}/{0:MM}/{0:yyyy}", _invoiceGTGTReplace.DateCreate);
                                 }
                             }
                             else if (_invoiceGTGTs.AdjustmentType == 5 || _invoiceGTGTs.AdjustmentType == 9)
                             {
-                                Entity.ListInvoiceGTGT _ListInvoiceGTGTs = ControllerInvoice.GetInvoiceHasOriginalInvoiceNTSAdjustIdPassive(_CRMServerId, _invoiceGTGTs.InvoiceGTGTId);
-                                if (_ListInvoiceGTGTs != null)
+                                Entity.ListInvoiceGTGT _invoiceGTGTAdjust = ControllerInvoice.GetInvoiceHasOriginalInvoiceNTSAdjustIdPassive(_CRMServerId, _invoiceGTGTs.InvoiceGTGTId);
+                                if (_invoiceGTGTAdjust != null)
                                 {
-                                    xrInvoiceDesc.Text = "Điều chỉnh cho hóa đơn ký hiệu mẫu số: " + _ListInvoiceGTGTs.InvoiceSeries.Substring(0, 1) + ", ký hiệu hóa đơn " + _ListInvoiceGTGTs.InvoiceSeries.Substring(1, 6) + ", số hóa đơn " + _ListInvoiceGTGTs.InvoiceNumber.Value.ToString("D7") + string.Format(", ngày {0:dd}/{0:MM}/{0:yyyy}", _ListInvoiceGTGTs.DateCreate);
+                                    xrInvoiceDesc.Text = "Điều chỉnh cho hóa đơn ký hiệu mẫu số: " + _invoiceGTGTAdjust.InvoiceSeries.Substring(0, 1) + ", ký hiệu hóa đơn " + _invoiceGTGTAdjust.InvoiceSeries.Substring(1, 6) + ", số hóa đơn " + _invoiceGTGTAdjust.InvoiceNumber.Value.ToString("D7") + string.Format(", ngày {0:dd}/{0:MM}/{0:yyyy}", _invoiceGTGTAdjust.DateCreate);
                                 }
                             }
                         }

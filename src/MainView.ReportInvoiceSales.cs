@@ -1065,14 +1065,14 @@ namespace DownloadCALVENIXInvoices
 							// reference description is kept.
 							if (_invoiceSales.AdjustmentType == 3)
 							{
-								ListInvoiceSale invoiceHasOriginalInvoiceSalesIReplacedPassive = ControllerInvoice.GetInvoiceHasOriginalInvoiceSalesIReplacedPassive(_CRMServerId, _invoiceSales.InvoiceSaleId);
-								if (invoiceHasOriginalInvoiceSalesIReplacedPassive != null)
+								ListInvoiceSale invoiceSaleReplace = ControllerInvoice.GetInvoiceHasOriginalInvoiceSalesIReplacedPassive(_CRMServerId, _invoiceSales.InvoiceSaleId);
+								if (invoiceSaleReplace != null)
 								{
 									// InvoiceSeries must be at least seven characters long, or
 									// Substring throws. For example, "ABCDEFG" splits into "A" and
 									// "BCDEFG". The referenced InvoiceNumber must have a value. A
 									// null DateCreate prints as ", ngày //".
-									descLabel.Text = "Thay thế cho hóa đơn ký hiệu mẫu số: " + invoiceHasOriginalInvoiceSalesIReplacedPassive.InvoiceSeries.Substring(0, 1) + ", ký hiệu hóa đơn " + invoiceHasOriginalInvoiceSalesIReplacedPassive.InvoiceSeries.Substring(1, 6) + ", số hóa đơn " + invoiceHasOriginalInvoiceSalesIReplacedPassive.InvoiceNumber.Value.ToString("D7") + string.Format(", ngày {0:dd}/{0:MM}/{0:yyyy}", invoiceHasOriginalInvoiceSalesIReplacedPassive.DateCreate);
+									descLabel.Text = "Thay thế cho hóa đơn ký hiệu mẫu số: " + invoiceSaleReplace.InvoiceSeries.Substring(0, 1) + ", ký hiệu hóa đơn " + invoiceSaleReplace.InvoiceSeries.Substring(1, 6) + ", số hóa đơn " + invoiceSaleReplace.InvoiceNumber.Value.ToString("D7") + string.Format(", ngày {0:dd}/{0:MM}/{0:yyyy}", invoiceSaleReplace.DateCreate);
 								}
 								else
 								{
@@ -1081,10 +1081,10 @@ namespace DownloadCALVENIXInvoices
 							}
 							else if (_invoiceSales.AdjustmentType == 5 || _invoiceSales.AdjustmentType == 9)
 							{
-								ListInvoiceSale invoiceHasOriginalInvoiceSalesAdjustIdPassive = ControllerInvoice.GetInvoiceHasOriginalInvoiceSalesAdjustIdPassive(_CRMServerId, _invoiceSales.InvoiceSaleId);
-								if (invoiceHasOriginalInvoiceSalesAdjustIdPassive != null)
+								ListInvoiceSale invoiceSaleAdjust = ControllerInvoice.GetInvoiceHasOriginalInvoiceSalesAdjustIdPassive(_CRMServerId, _invoiceSales.InvoiceSaleId);
+								if (invoiceSaleAdjust != null)
 								{
-									descLabel.Text = "Điều chỉnh cho hóa đơn ký hiệu mẫu số: " + invoiceHasOriginalInvoiceSalesAdjustIdPassive.InvoiceSeries.Substring(0, 1) + ", ký hiệu hóa đơn " + invoiceHasOriginalInvoiceSalesAdjustIdPassive.InvoiceSeries.Substring(1, 6) + ", số hóa đơn " + invoiceHasOriginalInvoiceSalesAdjustIdPassive.InvoiceNumber.Value.ToString("D7") + string.Format(", ngày {0:dd}/{0:MM}/{0:yyyy}", invoiceHasOriginalInvoiceSalesAdjustIdPassive.DateCreate);
+									descLabel.Text = "Điều chỉnh cho hóa đơn ký hiệu mẫu số: " + invoiceSaleAdjust.InvoiceSeries.Substring(0, 1) + ", ký hiệu hóa đơn " + invoiceSaleAdjust.InvoiceSeries.Substring(1, 6) + ", số hóa đơn " + invoiceSaleAdjust.InvoiceNumber.Value.ToString("D7") + string.Format(", ngày {0:dd}/{0:MM}/{0:yyyy}", invoiceSaleAdjust.DateCreate);
 								}
 								else
 								{
