@@ -349,10 +349,10 @@ namespace DownloadCALVENIXInvoices
                     // stays visible for missing values.
                     if (_invoiceInfo.buyerContactPersonName!=null)
                     {
-                        XRLabel _labelCustomerNName = (XRLabel)report.FindControl("xrlbConsumerValue", true);
-                        if (_labelCustomerNName != null)
+                        XRLabel _labelConsumerName = (XRLabel)report.FindControl("xrlbConsumerValue", true);
+                        if (_labelConsumerName != null)
                         {
-                            _labelCustomerNName.Text = _invoiceInfo.buyerContactPersonName;
+                            _labelConsumerName.Text = _invoiceInfo.buyerContactPersonName;
                         }
                     }
                     if (_invoiceInfo.buyerLegalName != null)
